@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Closing raises the dialog-close event, so the airport accepts clicks again.
+/// </summary>
+public class ExtraLevelControllerLocked : MonoBehaviour {
+
+	void OnPhysicalBackPress(){
+		OnDialogClose();
+	}
+	
+	void OnDialogClose(){
+		AudioController.Play("button_back");
+		EventsManager.OnLevelDialogClose();
+		Destroy(gameObject);
+	}
+}
