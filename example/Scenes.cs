@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// The scenes, built in code as the engine's scene files would place them: only the objects and
+/// fields the scripts bind. Their prefabs come from Resources/.
+/// </summary>
+public static class Scenes
+{
+	public static void Register()
+	{
+		Engine.RegisterScene("RCOpening", Opening);
+		Engine.RegisterScene("RCSplashScreen", Splash);
+		foreach (string blank in new[] { "RCCutscene", "RCIngredientUpgrade", "RCCompetition" })
+			Engine.RegisterScene(blank, () => MainCamera());
+	}
+
+	public static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, bool active = true)
+	{
+		var go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent.transform;
+		go.transform.localPosition = new Vector3(x, y, z);
+		go.SetActive(active);
+		return go;
+	}
+
+	public static GameObject MainCamera()
+	{
+		var cam = Obj("Main Camera", null, 0, 0, -500);
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		return cam;
+	}
+
+	static void Opening()
+	{
+		MainCamera();
+		var opening = Obj("Opening").AddComponent<OpeningController>();
+		opening.logoSprite = new[] { Obj("Logo1", opening.gameObject).AddComponent<tk2dSprite>(), Obj("Logo2", opening.gameObject).AddComponent<tk2dSprite>() };
+	}
+
+	static void Splash()
+	{
+		MainCamera();
+		var logo = Obj("Logo").AddComponent<LogoAnimationController>();
+		logo.Spotlight = new[] { Obj("Spotlight1", null, -300).transform, Obj("Spotlight2", null, 300).transform };
+		logo.Spotlight[0].eulerAngles = new Vector3(0, 0, 20);
+		logo.Spotlight[1].eulerAngles = new Vector3(0, 0, -20);
+		logo.StarAnimation = Obj("Star", logo.gameObject).AddComponent<tk2dSpriteAnimator>();
+		logo.TitleGO = Obj("Title", logo.gameObject, 0, 0, 0, false);
+		logo.TitleAnimation = logo.TitleGO.AddComponent<tk2dSpriteAnimator>();
+		logo.NeonAnimation = Obj("Neon", logo.gameObject, 0, 0, 0, false);
+		logo.TitleAnimationDelay = 1.5f;
+		logo.NeonAnimationDelay = 2f;
+	}
+}

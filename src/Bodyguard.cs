@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Bodyguard : MonoBehaviour
+{
+	public GameObject idol;
+}

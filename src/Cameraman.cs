@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Cameraman : MonoBehaviour
+{
+	public GameObject idol;
+}

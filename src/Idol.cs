@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Idol : MonoBehaviour
+{
+	public GameObject bodyguard1;
+	public GameObject bodyguard2;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TutorialController : SingletonMonoBehaviour<TutorialController>
+{
+	public bool drinkHasCreated;
+}

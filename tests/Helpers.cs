@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A fresh player started as the program starts, with its own save file and captured output.</summary>
+public sealed class Game : IDisposable
+{
+	public readonly string save = Path.GetTempFileName();
+	readonly StringWriter output = new StringWriter();
+	readonly TextWriter console = Console.Out;
+
+	public Game(params string[] args)
+	{
+		File.Delete(save);
+		Console.SetOut(output);
+		Start(args);
+	}
+
+	public void Start(params string[] args)
+	{
+		Engine.Reset();
+		PlayerPrefs.path = save;
+		Host.Start(args);
+	}
+
+	public string Log { get { return output.ToString(); } }
+	public static GameObject Find(string name) { return GameObject.Find(name); }
+	public static T The<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+	public void Run(float seconds) { Engine.Run(seconds); }
+	public void Do(string command) { Host.Execute(command); }
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		Console.SetOut(console);
+		File.Delete(save);
+	}
+}
