@@ -33,10 +33,18 @@ public static class Host
 	static void Set(string setting)
 	{
 		int dot = setting.IndexOf('.'), eq = setting.IndexOf('=');
-		Execute("set " + setting.Substring(0, dot) + " " + setting.Substring(dot + 1, eq - dot - 1) + " " + setting.Substring(eq + 1));
+		GameObject go = Find(setting.Substring(0, dot));
+		if (go == null) Console.WriteLine("no object " + setting.Substring(0, dot));
+		else SetField(go, setting.Substring(dot + 1, eq - dot - 1), setting.Substring(eq + 1));
 	}
 
-	static GameObject Find(string name) { return Engine.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy) ?? Engine.Objects.FirstOrDefault(g => g.name == name); }
+	/// <summary>An object by name, active ones first; "name#2" is the second of that name.</summary>
+	static GameObject Find(string name)
+	{
+		int n = 1, hash = name.LastIndexOf('#');
+		if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
+		return Engine.Objects.Where(g => g.name == name).OrderBy(g => !g.activeInHierarchy).Skip(n - 1).FirstOrDefault();
+	}
 
 	static Vector2 Screen(Vector3 world)
 	{
@@ -123,7 +131,7 @@ public static class Host
 				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.DeclaringType.Assembly != typeof(Engine).Assembly))
 				{
 					object v = f.GetValue(c);
-					lines.Add("    " + f.Name + " = " + (v is Array arr && v is not string ? "[" + string.Join(", ", arr.Cast<object>().Select(Show)) + "]" : Show(v)));
+					lines.Add("    " + f.Name + " = " + Show(v));
 				}
 			}
 		}
@@ -133,7 +141,8 @@ public static class Host
 	static string Show(object v)
 	{
 		if (v is UnityEngine.Object o) return o == null ? "null" : o.name;
-		if (v is Array a) return "[" + string.Join(", ", a.Cast<object>().Select(Show)) + "]";
+		if (v is System.Collections.IList a && !(v is string))
+			return "[" + string.Join(", ", a.Cast<object>().Select(x => x is Array inner ? "[" + inner.Length + " items]" : Show(x))) + "]";
 		return Convert.ToString(v, CultureInfo.InvariantCulture) ?? "null";
 	}
 }

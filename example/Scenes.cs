@@ -10,6 +10,8 @@ public static class Scenes
 	{
 		Engine.RegisterScene("RCOpening", Opening);
 		Engine.RegisterScene("RCSplashScreen", Splash);
+		Engine.RegisterScene("RCLoadingScreen", () => { MainCamera(); Obj("LoadingScreen").AddComponent<LoadingScreenController>(); });
+		Engine.RegisterScene("RCGame", Game);
 		foreach (string blank in new[] { "RCCutscene", "RCIngredientUpgrade", "RCCompetition" })
 			Engine.RegisterScene(blank, () => MainCamera());
 	}
@@ -36,6 +38,30 @@ public static class Scenes
 		MainCamera();
 		var opening = Obj("Opening").AddComponent<OpeningController>();
 		opening.logoSprite = new[] { Obj("Logo1", opening.gameObject).AddComponent<tk2dSprite>(), Obj("Logo2", opening.gameObject).AddComponent<tk2dSprite>() };
+	}
+
+	static void Game()
+	{
+		var cam = MainCamera().GetComponent<Camera>();
+		var zoom = Obj("CameraAnimation").AddComponent<CameraAnimation>();
+		zoom.targetCamera = cam;
+		zoom.startOrthoSizeValue = 460;
+		zoom.endOrthoSizeValue = 384;
+		zoom.duration = 1.5f;
+		zoom.Wall = Obj("Wall", null, 0, 250, 200);
+		zoom.ServeTable = Obj("ServeTable", null, 0, -150, 50);
+		zoom.Food = Obj("Food", null, -300, -250, 40);
+		zoom.TrashCan = Obj("TrashCan", null, 450, -250, 40);
+		zoom.startWallSizeValue = zoom.startTableSizeValue = zoom.startFoodSizeValue = zoom.startTrashCanSizeValue = new Vector3(0.85f, 0.85f, 1);
+		zoom.endWallSizeValue = zoom.endTableSizeValue = zoom.endFoodSizeValue = zoom.endTrashCanSizeValue = Vector3.one;
+		var level = Obj("LevelController").AddComponent<LevelController>();
+		level.cameraAnimation = zoom;
+		level.gameTimeInSecond = 90;
+		Obj("CustomerSpawner").AddComponent<CustomerSpawner>();
+		Obj("RecipeController").AddComponent<RecipeController>();
+		Obj("CustomerData").AddComponent<CustomerData>();
+		Obj("TutorialController").AddComponent<TutorialController>();
+		Obj("ShareButton", null, 400, 300).AddComponent<Share>();
 	}
 
 	static void Splash()

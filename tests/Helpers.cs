@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -29,6 +31,7 @@ public sealed class Game : IDisposable
 	public string Log { get { return output.ToString(); } }
 	public static GameObject Find(string name) { return GameObject.Find(name); }
 	public static T The<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+	public static List<T> All<T>() where T : Component { return Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToList(); }
 	public void Run(float seconds) { Engine.Run(seconds); }
 	public void Do(string command) { Host.Execute(command); }
 

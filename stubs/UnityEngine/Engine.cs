@@ -306,7 +306,7 @@ namespace UnityEngine
 			foreach (Component c in src.components.Skip(1))
 			{
 				var cc = (Component)Activator.CreateInstance(c.GetType());
-				cc.gameObject = go; cc.name = go.name;
+				cc.gameObject = go;
 				go.components.Add(cc);
 				map[c] = cc;
 			}

@@ -8,8 +8,13 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		string objectName;
 		internal bool destroyed;
+		public string name
+		{
+			get { return this is Component c && c.gameObject != null ? c.gameObject.name : objectName; }
+			set { if (this is Component c && c.gameObject != null) c.gameObject.name = value; else objectName = value; }
+		}
 
 		public static bool operator ==(Object a, Object b)
 		{
@@ -70,7 +75,6 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
-			c.name = name;
 			components.Add(c);
 			if (live) Engine.Awaken(c);
 			return c;
