@@ -1,3 +1,4 @@
+using PathologicalGames;
 using UnityEngine;
 
 /// <summary>
@@ -62,6 +63,17 @@ public static class Scenes
 		Obj("CustomerData").AddComponent<CustomerData>();
 		Obj("TutorialController").AddComponent<TutorialController>();
 		Obj("ShareButton", null, 400, 300).AddComponent<Share>();
+		for (int i = 1; i <= 2; i++)
+		{
+			var bowl = Obj("Bowl" + i, null, -150 + 100 * i, -200, 30);
+			bowl.AddComponent<Bowl>();
+			bowl.AddComponent<tk2dSprite>().SetSprite("bowl_small");
+			bowl.AddComponent<BoxCollider>().size = new Vector3(80, 60, 10);
+			var tracker = bowl.AddComponent<AreaTargetTracker>();
+			tracker.range = 120;
+			tracker.enabled = false;
+			bowl.AddComponent<BowlTracker>();
+		}
 	}
 
 	static void Splash()
