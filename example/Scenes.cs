@@ -74,6 +74,46 @@ public static class Scenes
 			tracker.enabled = false;
 			bowl.AddComponent<BowlTracker>();
 		}
+		var pool = Obj("DrinksPool").AddComponent<SpawnPool>();
+		pool.poolName = "drinks";
+		pool.prefabs = new[] { (GameObject)Resources.Load("Drinks") };
+		for (int i = 1; i <= 6; i++)
+		{
+			var slot = Obj("DrinkSlot" + i, null, -500 + 70 * i, -80, 40).AddComponent<DrinkSlots>();
+			slot.slotNumber = i;
+			slot.gameObject.AddComponent<BoxCollider>().size = new Vector3(60, 80, 10);
+			slot.productImage = Child(slot.gameObject, "Product").gameObject;
+			slot.quantityLabel = Obj("Quantity", slot.gameObject);
+			slot.quantityLabel.AddComponent<tk2dTextMesh>();
+			slot.queueQuantityLabel = Obj("Queue", slot.gameObject, 0, 0, 0, false);
+			slot.queueQuantityLabel.AddComponent<tk2dTextMesh>();
+			slot.Lid = Obj("Lid", slot.gameObject, 0, 0, -1, false);
+		}
+		var ocha = Obj("OchaSlot", null, 450, -80, 40).AddComponent<Ocha>();
+		ocha.gameObject.AddComponent<BoxCollider>().size = new Vector3(60, 80, 10);
+		Button(ocha.gameObject, ocha.gameObject, "OchaClicked");
+		ocha.productImage = Child(ocha.gameObject, "Product").gameObject;
+		ocha.quantityLabel = Obj("Quantity", ocha.gameObject);
+		ocha.quantityLabel.AddComponent<tk2dTextMesh>();
+		ocha.BuyButton = Obj("OchaBuyButton", ocha.gameObject, 0, -50);
+		Button(ocha.BuyButton, ocha.gameObject, "OchaClicked");
+		ocha.PopUpOchaScreen = Obj("PopUpOcha", null, 0, 0, -50, false);
+		Button(Obj("BuyOchaButton", ocha.PopUpOchaScreen, -60), ocha.gameObject, "BuyOcha");
+		Button(Obj("CloseOchaButton", ocha.PopUpOchaScreen, 60), ocha.gameObject, "CloseOchaScreen");
+	}
+
+	static tk2dSprite Child(GameObject parent, string name)
+	{
+		return Obj(name, parent).AddComponent<tk2dSprite>();
+	}
+
+	/// <summary>A tk2d button on the object that sends the message to the target when pressed.</summary>
+	public static tk2dButton Button(GameObject go, GameObject target, string message)
+	{
+		var button = go.AddComponent<tk2dButton>();
+		button.targetObject = target;
+		button.messageName = message;
+		return button;
 	}
 
 	static void Splash()
