@@ -13,7 +13,8 @@ public static class Scenes
 		Engine.RegisterScene("RCSplashScreen", Splash);
 		Engine.RegisterScene("RCLoadingScreen", () => { MainCamera(); Obj("LoadingScreen").AddComponent<LoadingScreenController>(); });
 		Engine.RegisterScene("RCGame", Game);
-		foreach (string blank in new[] { "RCCutscene", "RCIngredientUpgrade", "RCCompetition" })
+		Engine.RegisterScene("RCDishes", Dishes);
+		foreach (string blank in new[] { "RCCutscene", "RCIngredientUpgrade", "RCCompetition", "RCWorldMap" })
 			Engine.RegisterScene(blank, () => MainCamera());
 	}
 
@@ -100,6 +101,55 @@ public static class Scenes
 		ocha.PopUpOchaScreen = Obj("PopUpOcha", null, 0, 0, -50, false);
 		Button(Obj("BuyOchaButton", ocha.PopUpOchaScreen, -60), ocha.gameObject, "BuyOcha");
 		Button(Obj("CloseOchaButton", ocha.PopUpOchaScreen, 60), ocha.gameObject, "CloseOchaScreen");
+	}
+
+	static void Dishes()
+	{
+		MainCamera();
+		var dishes = Obj("DishesController").AddComponent<DishesController>();
+		dishes.roundTime = 60;
+		Obj("BowlSlot", null, -350, -200, 210).AddComponent<BowlSpawner>().gameObject.AddComponent<BoxCollider>().size = new Vector3(100, 100, 10);
+		var plate = Obj("Plate", null, 0, 0, 0).AddComponent<PlateController>();
+		plate.tag = "Bowl";
+		plate.gameObject.AddComponent<BoxCollider>().size = new Vector3(100, 50, 10);
+		plate.objSprite = Obj("PlateSprite", plate.gameObject);
+		plate.objSprite.AddComponent<MeshRenderer>().enabled = false;
+		Obj("Sink", null, 0, -80, 200).AddComponent<SinkController>().gameObject.AddComponent<BoxCollider>().size = new Vector3(220, 100, 10);
+		var sponge = Obj("Sponge", null, 300, 1000, 205).AddComponent<SpongeController>();
+		sponge.gameObject.AddComponent<BoxCollider>().size = new Vector3(40, 40, 10);
+		sponge.gameObject.AddComponent<TrailRenderer>();
+		var water = Obj("Water", null, 0, -80, 195).AddComponent<WaterController>();
+		water.gameObject.AddComponent<BoxCollider>().size = new Vector3(220, 100, 10);
+		water.water = Obj("WaterSprite", water.gameObject);
+		water.water.AddComponent<tk2dAnimatedSprite>();
+
+		var summary = Obj("SummaryScreen", null, 0, 0, -100, false).AddComponent<DishesSummaryScreen>();
+		dishes.summaryScreen = summary.gameObject;
+		summary.goalScore = 900;
+		GameObject s = summary.gameObject;
+		summary.star1 = Obj("Star1", s, -100); summary.star2 = Obj("Star2", s); summary.star3 = Obj("Star3", s, 100);
+		summary.bright1 = Obj("Bright1", s, -100); summary.bright2 = Obj("Bright2", s); summary.bright3 = Obj("Bright3", s, 100);
+		summary.score1 = Text(s, "Score"); summary.score2 = Text(s, "BowlCount");
+		summary.totalMoney = Text(s, "TotalMoney"); summary.totalDiamond = Text(s, "TotalDiamond");
+		summary.scoreBar = Obj("ScoreBar", s);
+		summary.starBar = Child(s, "StarBar").gameObject;
+		summary.topText = Child(s, "TopText").gameObject;
+		summary.videoButton = Child(s, "VideoButton").gameObject;
+		Button(summary.videoButton, s, "OnVideoButton");
+		Button(Obj("RetryButton", s), s, "OnRetry");
+		Button(Obj("NextButton", s), s, "OnNextLevel");
+		Button(Obj("MenuButton", s), s, "OnReturnMenu");
+		summary.notificationObject = Obj("Notification", s, 0, 0, -10, false);
+		summary.notificationText = Text(summary.notificationObject, "NotificationText").GetComponent<tk2dTextMesh>();
+		Button(Obj("CloseNotifButton", summary.notificationObject), s, "OnCloseNotif");
+		Obj("ShareButton", s, 200, -200).AddComponent<ShareMinigame>();
+	}
+
+	static GameObject Text(GameObject parent, string name)
+	{
+		var go = Obj(name, parent);
+		go.AddComponent<tk2dTextMesh>();
+		return go;
 	}
 
 	static tk2dSprite Child(GameObject parent, string name)
