@@ -14,6 +14,7 @@ public static class Scenes
 		Engine.RegisterScene("RCLoadingScreen", () => { MainCamera(); Obj("LoadingScreen").AddComponent<LoadingScreenController>(); });
 		Engine.RegisterScene("RCGame", Game);
 		Engine.RegisterScene("RCDishes", Dishes);
+		Engine.RegisterScene("RCSlotMachine", SlotMachineScene);
 		foreach (string blank in new[] { "RCCutscene", "RCIngredientUpgrade", "RCCompetition", "RCWorldMap" })
 			Engine.RegisterScene(blank, () => MainCamera());
 	}
@@ -143,6 +144,59 @@ public static class Scenes
 		summary.notificationText = Text(summary.notificationObject, "NotificationText").GetComponent<tk2dTextMesh>();
 		Button(Obj("CloseNotifButton", summary.notificationObject), s, "OnCloseNotif");
 		Obj("ShareButton", s, 200, -200).AddComponent<ShareMinigame>();
+	}
+
+	static void SlotMachineScene()
+	{
+		MainCamera();
+		var machine = Obj("SlotMachine").AddComponent<SlotMachine>();
+		machine.lines = new Line[3];
+		for (int n = 0; n < 3; n++)
+		{
+			var line = Obj("Line" + (n + 1), machine.gameObject, -200 + 200 * n, -300).AddComponent<Line>();
+			line.idx = n;
+			line.items = new Tile[7];
+			for (int k = 0; k < 7; k++)
+			{
+				var tile = Obj("Tile00" + (k + 1), line.gameObject, 0, 100 * k).AddComponent<Tile>();
+				tile.idx = k;
+				tile.gameObject.AddComponent<tk2dSprite>();
+				tile.SetTileType(k % PayData.totalSymbols);
+				line.items[k] = tile;
+			}
+			machine.lines[n] = line;
+		}
+		var inspector = Obj("SlotMachineInspector").AddComponent<SlotMachineInspector>();
+		inspector._slotMachineSystem = machine;
+		inspector.BlackFilter = Child(inspector.gameObject, "BlackFilter");
+		inspector.CasinoObject = Obj("Casino", inspector.gameObject);
+		inspector.Jackpot = Obj("Jackpot", inspector.gameObject).AddComponent<tk2dSpriteAnimator>();
+		inspector.ResultSprite = Child(inspector.gameObject, "Result");
+		inspector.ResultAmount = Text(inspector.ResultSprite.gameObject, "ResultAmount").GetComponent<tk2dTextMesh>();
+		inspector.ResultCurrency = Child(inspector.ResultSprite.gameObject, "ResultCurrency");
+		Button(Obj("BackButton", null, -450, 300), inspector.gameObject, "OnBackPressed");
+		for (int n = 0; n < 3; n++)
+		{
+			var button = Obj("BetButton" + (n + 1), null, -200 + 200 * n, -450);
+			button.AddComponent<tk2dSprite>().SetSprite("bet" + (n + 1) + "_up");
+			button.AddComponent<tk2dSpriteAnimator>();
+			button.AddComponent<tk2dUIItem>();
+			var bet = button.AddComponent<SlotMachineButton>();
+			bet._slotMachine = machine;
+			bet.buttonSlot = n;
+			bet.animationDelay = 0.1f * n;
+			bet.onButtonDownSprite = "bet" + (n + 1) + "_down";
+			bet.onButtonUpSprite = "bet" + (n + 1) + "_up";
+		}
+		Wealth();
+	}
+
+	/// <summary>The money and diamond display.</summary>
+	static void Wealth()
+	{
+		var wealth = Obj("Wealth", null, 300, 350).AddComponent<WealthIndicatorController>();
+		wealth.moneyText = Text(wealth.gameObject, "MoneyText");
+		wealth.diamondText = Text(wealth.gameObject, "DiamondText");
 	}
 
 	static GameObject Text(GameObject parent, string name)
