@@ -57,8 +57,15 @@ public static class Host
 	{
 		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return;
-		GameObject go = w.Length > 1 ? Find(w[1]) : null;
-		if (w.Length > 1 && go == null && new[] { "tap", "click", "touch", "set", "show" }.Contains(w[0])) { Console.WriteLine("no object " + w[1]); return; }
+		GameObject go = null;
+		if (new[] { "tap", "click", "touch", "set", "show" }.Contains(w[0]))
+		{
+			// An object's name may hold spaces: the longest run of words that names an object.
+			for (int k = w.Length - 1; k >= 1 && go == null; k--)
+				if ((go = Find(string.Join(" ", w.Skip(1).Take(k)))) != null)
+					w = new[] { w[0], go.name }.Concat(w.Skip(1 + k)).ToArray();
+			if (go == null) { Console.WriteLine("no object " + (w.Length > 1 ? w[1] : "")); return; }
+		}
 		switch (w[0])
 		{
 		case "wait": Engine.Run(float.Parse(w[1], CultureInfo.InvariantCulture)); return;

@@ -15,6 +15,7 @@ public static class Scenes
 		Engine.RegisterScene("RCGame", Game);
 		Engine.RegisterScene("RCDishes", Dishes);
 		Engine.RegisterScene("RCSlotMachine", SlotMachineScene);
+		Engine.RegisterScene("RCMainMenu", MainMenu);
 		foreach (string blank in new[] { "RCCutscene", "RCIngredientUpgrade", "RCCompetition", "RCWorldMap" })
 			Engine.RegisterScene(blank, () => MainCamera());
 	}
@@ -189,6 +190,73 @@ public static class Scenes
 			bet.onButtonUpSprite = "bet" + (n + 1) + "_up";
 		}
 		Wealth();
+	}
+
+	static void MainMenu()
+	{
+		MainCamera();
+		var menu = Obj("MainMenu").AddComponent<MainMenuController>();
+		GameObject m = menu.gameObject, p = menu.menuPanel = Obj("MenuPanel");
+		menu.backButton = Button("BackButton", p, m, "OnBackButtonPress", false);
+		menu.goButton = Obj("Go Button", p, 0, -300, 0, false);
+		var go = menu.goButton.AddComponent<tk2dUIItem>();
+		go.sendMessageTarget = m;
+		go.SendMessageOnClickMethodName = "OnStartGame";
+		menu.newGameButton = Button("NewGameButton", p, m, "OnNewGame");
+		menu.continueButton = Button("ContinueButton", p, m, "OnContinue");
+		menu.exitButton = Button("ExitButton", p, m, "OnExitGame");
+		menu.profileButton = Button("ProfileButton", p, m, "OnProfile");
+		menu.socialPlatformButton = Button("SocialPlatformButton", p, m, "OnSocialPlatformButton");
+		menu.socialPlatformButton.AddComponent<tk2dSprite>();
+		foreach (string page in new[] { "PhotoBook", "RecipeBook", "Credits", "Premium", "FreeStuff", "DailyReward" })
+			Button(page + "Button", p, m, "On" + page);
+		Button("TwitterButton", p, m, "OnPostTwitter");
+		menu.rotatingLight = Obj("Light1", p, -300, 200).transform;
+		menu.rotatingLight2 = Obj("Light2", p, 300, 200).transform;
+		menu.antenna = Button("Antenna", p, m, "OnAntennaPress");
+		menu.windmill = Button("Windmill", p, m, "OnWindmillPress");
+		menu.boyChar = Button("Boy", p, m, "OnSelectBoy");
+		menu.boyChar.transform.localPosition = new Vector3(-150, -100, 0);
+		menu.boyChar.AddComponent<BoxCollider>().size = new Vector3(150, 300, 10);
+		menu.girlChar = Button("Girl", p, m, "OnSelectGirl");
+		menu.girlChar.transform.localPosition = new Vector3(150, -100, 0);
+		menu.girlChar.AddComponent<BoxCollider>().size = new Vector3(150, 300, 10);
+		menu.boyCharColor = Obj("BoyColor", menu.boyChar);
+		menu.girlCharColor = Obj("GirlColor", menu.girlChar, 0, 0, 0, false);
+		menu.charImage = Child(p, "CharImage").gameObject;
+		menu.charImage.transform.localPosition = new Vector3(280, 0, 0);
+		menu.arrow = Obj("Arrow", p);
+		menu.nameText = Text(p, "NameText").GetComponent<tk2dTextMesh>();
+		menu.musicButton = Button("MusicButton", p, m, "OnToggleMusic").AddComponent<tk2dSprite>();
+		menu.musicButton.SetSprite("music-on-button");
+		menu.soundButton = Button("SoundButton", p, m, "OnToggleSound").AddComponent<tk2dSprite>();
+		menu.soundButton.SetSprite("sound-on-button");
+		menu.versionText = Text(p, "VersionText").GetComponent<tk2dTextMesh>();
+		Text(p, "ProfileText");
+		menu.photobookPrefab = (GameObject)Resources.Load("Menu/PhotoBook");
+		menu.recipebookPrefab = (GameObject)Resources.Load("Menu/RecipeBook");
+		menu.creditsPrefab = (GameObject)Resources.Load("Menu/Credits");
+		menu.dailyRewardsPrefab = (GameObject)Resources.Load("Menu/DailyRewards");
+		menu.GPGUIPrefab = menu.GameCenterUIPrefab = (GameObject)Resources.Load("Menu/SocialPlatform");
+
+		var profiles = Obj("ProfileController", p, 0, -2000).AddComponent<ProfileController>();
+		profiles.profiles = new Profile[3];
+		for (int i = 0; i < 3; i++)
+		{
+			var slot = Obj("Profile" + i, profiles.gameObject, -300 + 300 * i).AddComponent<Profile>();
+			slot.id = i;
+			slot.gameObject.AddComponent<tk2dUIItem>();
+			foreach (string label in new[] { "ButtonTxt", "ChapterTxt", "MoneyTxt", "DiamondTxt", "StarsTxt" })
+				Text(slot.gameObject, label + i);
+			profiles.profiles[i] = slot;
+		}
+	}
+
+	static GameObject Button(string name, GameObject parent, GameObject target, string message, bool active = true)
+	{
+		var go = Obj(name, parent, 0, 0, 0, active);
+		Button(go, target, message);
+		return go;
 	}
 
 	/// <summary>The money and diamond display.</summary>

@@ -3,7 +3,7 @@ using System;
 using System.Linq;
 
 /// <summary>
-/// The chosen profile's game and its save. Every saved key carries the profile index, so the three
+/// The chosen profile's game and its save. Saved keys carry the profile index, so the three
 /// profiles keep separate games; lives across scenes.
 /// </summary>
 public class GameData : SingletonMonoBehaviour<GameData>
@@ -138,6 +138,7 @@ public class GameData : SingletonMonoBehaviour<GameData>
 		Save(progressFields);
 		Save(itemFields);
 		Save(nameFields);
+		Save(volumeFields);
 		SaveOcha();
 		PlayerPrefs.Save();
 	}
@@ -181,9 +182,18 @@ public class GameData : SingletonMonoBehaviour<GameData>
 		PlayerPrefs.Save();
 	}
 
+	/// <summary>
+	/// The save key of a profile's field; the custom names of all three profiles are kept once,
+	/// for every profile.
+	/// </summary>
+	public static string ProfileKey(int index, string field)
+	{
+		return field.StartsWith("playerCustomName") ? field : "Profile" + index + "_" + field;
+	}
+
 	string Key(string field)
 	{
-		return "Profile" + PlayerIndex + "_" + field;
+		return ProfileKey(PlayerIndex, field);
 	}
 
 	// Each field is stored as text: numbers and words as they are, arrays as their items joined

@@ -24,6 +24,8 @@ public sealed class Game : IDisposable
 	public void Start(params string[] args)
 	{
 		Engine.Reset();
+		// The listener keeps itself once per process; each test is a new launch.
+		typeof(NativeNotificationListener).GetField("_instanceFound", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
 		PlayerPrefs.path = save;
 		Host.Start(args);
 	}
