@@ -21,7 +21,7 @@ public static class Host
 		Engine.Build(() =>
 		{
 			foreach (Type type in new[] { typeof(GameData), typeof(LevelData), typeof(MusicController), typeof(AdsManager), typeof(AnalyticsManager),
-				typeof(NotificationManager), typeof(NativeNotificationListener), typeof(SocialPlatformController) })
+				typeof(NotificationManager), typeof(NativeNotificationListener), typeof(SocialPlatformController), typeof(IAPController) })
 				UnityEngine.Object.DontDestroyOnLoad(new GameObject(type.Name).AddComponent(type));
 		});
 		var settings = args.Where(a => a.Contains("=")).ToList();
@@ -147,6 +147,7 @@ public static class Host
 
 	static string Show(object v)
 	{
+		if (v == null) return "null";
 		if (v is UnityEngine.Object o) return o == null ? "null" : o.name;
 		if (v is System.Collections.IList a && !(v is string))
 			return "[" + string.Join(", ", a.Cast<object>().Select(x => x is Array inner ? "[" + inner.Length + " items]" : Show(x))) + "]";

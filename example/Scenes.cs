@@ -16,7 +16,10 @@ public static class Scenes
 		Engine.RegisterScene("RCDishes", Dishes);
 		Engine.RegisterScene("RCSlotMachine", SlotMachineScene);
 		Engine.RegisterScene("RCMainMenu", MainMenu);
-		foreach (string blank in new[] { "RCCutscene", "RCIngredientUpgrade", "RCCompetition", "RCWorldMap" })
+		Engine.RegisterScene("RCWorldMap", WorldMap);
+		Engine.RegisterScene("RCIngredientUpgrade", IngredientUpgrade);
+		Engine.RegisterScene("RCEnding", Ending);
+		foreach (string blank in new[] { "RCCutscene", "RCCompetition" })
 			Engine.RegisterScene(blank, () => MainCamera());
 	}
 
@@ -250,6 +253,62 @@ public static class Scenes
 				Text(slot.gameObject, label + i);
 			profiles.profiles[i] = slot;
 		}
+	}
+
+	static void WorldMap()
+	{
+		MainCamera();
+		var map = Obj("WorldMap").AddComponent<WorldMapController>();
+		GameObject m = map.gameObject;
+		map.backgroundMap = Child(m, "BackgroundMap").gameObject;
+		map.cloud1 = Obj("Cloud1", null, 0, 0, -50);
+		map.cloud2 = Obj("Cloud2", null, 0, 0, -50);
+		map.backButton = Button("MapBackButton", m, m, "OnBackPressed");
+		map.soundButton = Button("SoundButton", m, m, "OnToggleSound");
+		map.soundButton.AddComponent<tk2dSprite>().SetSprite("sound-on-button");
+		map.musicButton = Button("MusicButton", m, m, "OnToggleMusic");
+		map.musicButton.AddComponent<tk2dSprite>().SetSprite("music-on-button");
+		map.starIndicator = Obj("StarIndicator", m);
+		map.totalStarsText = Text(map.starIndicator, "TotalStars");
+		for (int i = 0; i < 5; i++)
+		{
+			var city = Obj("City" + i, null, -400 + 200 * i, -100 + 50 * i).AddComponent<MapCityController>();
+			city.levelNum = i;
+			city.gameObject.AddComponent<tk2dSprite>();
+			Button(city.gameObject, city.gameObject, "CityClicked");
+			city.house = Child(city.gameObject, "House" + i).gameObject;
+			city.titleText = Text(city.gameObject, "Title" + i);
+			city.arrow = Obj("Arrow" + i, city.gameObject, 0, 60);
+			city.chapterPrefab = (GameObject)Resources.Load("WorldMap/ChapterDialog");
+			city.levelPrefab = (GameObject)Resources.Load("WorldMap/LevelDialogNew");
+		}
+		var casino = Obj("Casino", null, 300, 200).AddComponent<MapCasinoController>();
+		casino.UIitem = casino.gameObject.AddComponent<tk2dUIItem>();
+		casino.CasinoDialog = (GameObject)Resources.Load("WorldMap/CasinoDialog");
+		var airport = Obj("Airport", null, 400, -250);
+		airport.AddComponent<AirportController>();
+		Button(airport, airport, "AirportClicked");
+		Obj("Cow", null, 500, -300).AddComponent<AnimalController>().animalName = "cow";
+		Obj("Windmill", null, -450, 200).AddComponent<WindmillController>();
+		Wealth();
+	}
+
+	static void IngredientUpgrade()
+	{
+		MainCamera();
+		var shop = Obj("IngredientsShop").AddComponent<IngredientsShopController>();
+		shop.UpgradeDetail = Obj("UpgradeDetail", shop.gameObject, 0, 0, -10, false);
+		Button("IngredientsButton", shop.gameObject, shop.gameObject, "OnIngredientsButtonPress");
+	}
+
+	static void Ending()
+	{
+		MainCamera();
+		var ending = Obj("Ending").AddComponent<EndingController>();
+		ending.mainChar = Child(ending.gameObject, "MainChar").gameObject;
+		ending.endingText = Text(ending.gameObject, "EndingText");
+		ending.endingText.SetActive(false);
+		Button(ending.gameObject, ending.gameObject, "OnImageTap");
 	}
 
 	static GameObject Button(string name, GameObject parent, GameObject target, string message, bool active = true)

@@ -5,6 +5,14 @@ using UnityEngine;
 /// </summary>
 public class ExtraLevelControllerLocked : MonoBehaviour {
 
+	void OnEnable(){
+		EventsManager.onPhysicalBackPressE += OnPhysicalBackPress;
+	}
+
+	void OnDisable(){
+		EventsManager.onPhysicalBackPressE -= OnPhysicalBackPress;
+	}
+
 	void OnPhysicalBackPress(){
 		OnDialogClose();
 	}

@@ -65,7 +65,24 @@ public class ShopItemData : SingletonMonoBehaviour<ShopItemData> {
 		return new ItemDetails(-1, -1, -1, "none", "none", "none");
 	}
 
+	/// <summary>
+	/// Every chapter sells three categories of four tiers each: kitchen and interior upgrades for
+	/// coins, decorations for diamonds. Names and descriptions are localization keys.
+	/// </summary>
 	public void InitializeItemDetails()
 	{
+		for (int chapter = 0; chapter < 7; chapter++)
+		{
+			for (int category = 0; category < 3; category++)
+			{
+				for (int id = 0; id < 4; id++)
+				{
+					ItemDetails item = new ItemDetails(chapter, id, category, "shopItem" + category + "_" + id + "Name", "shopItem" + category + "_" + id + "Desc", "shop_item_" + category + "_" + id);
+					item.itemPrice = category == 2 ? 5 * (id + 1) : 1000 * (id + 1) * (chapter + 1) * (category + 1);
+					item.itemFormattedPrice = item.itemPrice.ToString();
+					items.Add(item);
+				}
+			}
+		}
 	}
 }
