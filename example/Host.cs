@@ -132,6 +132,7 @@ public static class Host
 			if (c is tk2dBaseSprite sprite) lines.Add("  sprite " + sprite.CurrentSprite.name + " " + sprite.color + (c is tk2dSpriteAnimator a && a.CurrentClip != null ? " clip " + a.CurrentClip.name : ""));
 			else if (c is tk2dTextMesh text) lines.Add("  text \"" + text.text + "\"");
 			else if (c is UnityEngine.UI.Text uiText) lines.Add("  text \"" + uiText.text + "\"");
+			else if (c is Renderer r) lines.Add("  " + c.GetType().Name + (r.enabled ? " shown" : " hidden"));
 			else if (c.GetType().Assembly == typeof(Host).Assembly || c.GetType().Assembly == typeof(GameData).Assembly)
 			{
 				lines.Add("  " + c.GetType().Name + (c is Behaviour b && !b.enabled ? " (disabled)" : ""));

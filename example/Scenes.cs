@@ -19,6 +19,7 @@ public static class Scenes
 		Engine.RegisterScene("RCWorldMap", WorldMap);
 		Engine.RegisterScene("RCIngredientUpgrade", IngredientUpgrade);
 		Engine.RegisterScene("RCEnding", Ending);
+		Engine.RegisterScene("RCTest", TestScene);
 		foreach (string blank in new[] { "RCCutscene", "RCCompetition" })
 			Engine.RegisterScene(blank, () => MainCamera());
 	}
@@ -309,6 +310,30 @@ public static class Scenes
 		ending.endingText = Text(ending.gameObject, "EndingText");
 		ending.endingText.SetActive(false);
 		Button(ending.gameObject, ending.gameObject, "OnImageTap");
+	}
+
+	/// <summary>
+	/// The developer scene: the secure-values screen, and the small parts no game scene of this
+	/// build holds (the rate-us dialog over a summary screen, the UI wealth display, the upgrade
+	/// bar, the highlight lines, the animals and the windmill).
+	/// </summary>
+	static void TestScene()
+	{
+		MainCamera();
+		Obj("Test").AddComponent<Test>();
+		Object.Instantiate(Resources.Load("UI/SummaryScreen"));
+		Object.Instantiate(Resources.Load("UI/RateUs"), new Vector3(0, 0, -10), Quaternion.identity);
+		var wealth = Obj("UIWealth").AddComponent<WealthIndicatorUISpriteController>();
+		wealth.moneyText = Obj("UIMoneyText", wealth.gameObject).AddComponent<UnityEngine.UI.Text>();
+		wealth.diamondText = Obj("UIDiamondText", wealth.gameObject).AddComponent<UnityEngine.UI.Text>();
+		var bar = Obj("UpgradeBar", null, 0, -300).AddComponent<UpgradeLoadingBar>();
+		bar.FillBar = Obj("FillBar", bar.gameObject).AddComponent<tk2dClippedSprite>();
+		bar.remainingTime = Text(bar.gameObject, "RemainingTime").GetComponent<tk2dTextMesh>();
+		var lines = Obj("HighlightLine").AddComponent<HighlightLine>();
+		lines.LineRendererPrefab = (GameObject)Resources.Load("UI/HighlightLineRenderer");
+		lines.path = new[] { new Vector3(-100, 0, 0), new Vector3(0, 100, 0), new Vector3(100, 0, 0) };
+		Obj("Cow", null, 500, -300).AddComponent<AnimalController>().animalName = "cow";
+		Obj("Windmill", null, -450, 200).AddComponent<WindmillController>();
 	}
 
 	static GameObject Button(string name, GameObject parent, GameObject target, string message, bool active = true)
