@@ -5,7 +5,7 @@ using Xunit;
 public class CelebrityTests
 {
 	/// <summary>Plays a chapter-0 day with the artist bought, sending regulars away until Ramsey sits down.</summary>
-	static Ramsey Summon(Game game)
+	internal static Ramsey Summon(Game game)
 	{
 		for (int i = 0; i < 60 && Game.The<Ramsey>() == null; i++)
 		{

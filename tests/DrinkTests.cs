@@ -49,13 +49,7 @@ public class DrinkTests
 	{
 		using (var game = new Game("RCGame", "LevelData.levelIndex=1", "GameData.PurchasedArtists[0]=true", "LevelController.gameTimeInSecond=500"))
 		{
-			Ramsey ramsey = null;
-			for (int i = 0; i < 60 && ramsey == null; i++)
-			{
-				game.Run(1f);
-				foreach (var c in Game.All<CustomerController>().Where(c => !(c is Ramsey) && !c.isFadingIn)) c.currPatienceTime = 0;
-				ramsey = Game.The<Ramsey>();
-			}
+			Ramsey ramsey = CelebrityTests.Summon(game);
 			Tap(game, "1Ramsey(Clone)");
 			game.Run(4f);
 			ramsey.drinkOrderName = "cola";

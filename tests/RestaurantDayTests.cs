@@ -14,6 +14,7 @@ public class RestaurantDayTests
 		{
 			LevelData.Instance.TargetScene = "RCGame";
 			Application.LoadLevel("RCloadingScreen");
+			Assert.Equal("RCLoadingScreen", Application.loadedLevelName);
 			game.Run(0.1f);
 			Assert.Equal("RCGame", Application.loadedLevelName);
 			var zoom = Game.The<CameraAnimation>();

@@ -10,9 +10,9 @@ namespace DG.Tweening.Core.Enums { static class EnumsNamespace { } }
 namespace DG.Tweening
 {
 	public delegate void TweenCallback();
-	public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, OutBack, InBack, OutBounce, OutElastic }
+	public enum Ease { Linear, OutQuad, OutCubic, OutBack }
 	public enum LoopType { Restart, Yoyo, Incremental }
-	public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+	public enum RotateMode { Fast }
 
 	public class Tween
 	{

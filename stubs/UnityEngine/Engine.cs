@@ -33,6 +33,8 @@ namespace UnityEngine
 			scenes[name] = builder;
 		}
 		public static bool HasScene(string name) { return scenes.ContainsKey(name); }
+		/// <summary>The scene's name as registered, whatever case it was asked for in.</summary>
+		internal static string SceneName(string name) { return sceneOrder.First(s => string.Equals(s, name, StringComparison.OrdinalIgnoreCase)); }
 		/// <summary>Every live object, active or not.</summary>
 		public static IEnumerable<GameObject> Objects { get { return objects.ToList(); } }
 		internal static void RequestLoad(string name) { pendingScene = name; }
@@ -194,7 +196,6 @@ namespace UnityEngine
 				if (co.done || co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { co.done = true; continue; }
 				bool ready = co.wait is WaitForEndOfFrame ? endOfFrame
 					: co.wait is WaitForSeconds ? !endOfFrame && Time.time >= co.resumeAt
-					: co.wait is Coroutine inner ? !endOfFrame && inner.done
 					: !endOfFrame;
 				if (ready) Step(co);
 			}
@@ -321,7 +322,7 @@ namespace UnityEngine
 			for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!f.IsPublic && !engineType && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (!f.IsPublic && !engineType) continue;
 					if (f.IsInitOnly) continue;
 					f.SetValue(to, MapValue(f.GetValue(from), map));
 				}
@@ -347,8 +348,6 @@ namespace UnityEngine
 		}
 	}
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)]
 	public class HideInInspector : Attribute { }
 }

@@ -53,7 +53,6 @@ namespace UnityEngine
 		internal bool active = true, keepOnLoad, live;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -157,9 +156,8 @@ namespace UnityEngine
 		internal bool done;
 	}
 
-	public class YieldInstruction { }
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForEndOfFrame { }
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
@@ -198,7 +196,6 @@ namespace UnityEngine
 				localPosition = new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
 			}
 		}
-		public Vector3 localEulerAngles { get { return eulerAngles; } set { eulerAngles = value; } }
 		public void Rotate(Vector3 euler) { eulerAngles += euler; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}

@@ -14,7 +14,7 @@ namespace UnityEngine
 		{
 			if (!Engine.HasScene(name)) { Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings."); return; }
 			Debug.Log("LoadLevel " + name);
-			loadedLevelName = name;
+			loadedLevelName = Engine.SceneName(name);
 			Engine.RequestLoad(name);
 		}
 		public static void Quit() { Debug.Log("Application.Quit"); Engine.quitRequested = true; }
@@ -143,7 +143,7 @@ namespace UnityEngine
 		public static bool Button(string text) { Engine.guiText.Add("[" + text + "]"); return Engine.guiPress == text; }
 	}
 
-	public enum DeviceType { Unknown, Handheld, Console, Desktop }
+	public enum DeviceType { Handheld, Desktop }
 	public static class SystemInfo
 	{
 		public static string deviceModel { get { return "Stand-in device"; } }
