@@ -257,6 +257,10 @@ public class MainMenuTests
 			game.Run(0.5f);
 			Assert.Equal(0f, Menu.antenna.transform.eulerAngles.z);
 
+			game.Do("tap TwitterButton");
+			Assert.Contains("[Android] com.ari.tool.UnityAndroidTool.share(Twitter", game.Log);
+			Assert.NotNull(Game.Find("PopUpScreen(Clone)"));
+
 			NativeNotification.CancelAllScheduledNotifications();
 			game.Do("notification notif1 every 3 days");
 			game.Do("notification notif5 every 2 days");

@@ -139,6 +139,8 @@ public class RestaurantDayTests
 			Assert.True(posted);
 			Assert.Contains("[Android] com.ari.tool.UnityAndroidTool.share(", game.Log);
 			Assert.Contains("¥1234", game.Log);
+			game.Do("tap ShareButton OnButtonVideo");
+			Assert.Contains("Showing Video Ads", game.Log);
 		}
 	}
 }
