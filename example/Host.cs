@@ -52,8 +52,14 @@ public static class Host
 		return cam == null ? (Vector2)world : new Vector2(world.x - cam.transform.position.x, world.y - cam.transform.position.y);
 	}
 
-	/// <summary>Runs one command, then one frame.</summary>
+	/// <summary>Runs one command, then one frame; a script's exception is logged, as the engine logs it.</summary>
 	public static void Execute(string line)
+	{
+		try { Run(line); }
+		catch (Exception ex) { Debug.LogError(ex.GetType().Name + ": " + ex.Message + "\n" + ex.StackTrace); }
+	}
+
+	static void Run(string line)
 	{
 		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return;
