@@ -28,6 +28,8 @@ public static class Host
 		foreach (string s in settings.Where(s => Find(s.Substring(0, s.IndexOf('.'))) != null).ToList()) { Set(s); settings.Remove(s); }
 		Engine.LoadScene(scene);
 		foreach (string s in settings) Set(s);
+		// No input reaches a scene before its first frame.
+		Engine.Frame();
 	}
 
 	static void Set(string setting)
@@ -71,6 +73,8 @@ public static class Host
 				if ((go = Find(string.Join(" ", w.Skip(1).Take(k)))) != null)
 					w = new[] { w[0], go.name }.Concat(w.Skip(1 + k)).ToArray();
 			if (go == null) { Console.WriteLine("no object " + (w.Length > 1 ? w[1] : "")); return; }
+			// A player cannot press or touch what is hidden.
+			if (new[] { "tap", "click", "touch" }.Contains(w[0]) && !go.activeInHierarchy) { Console.WriteLine(go.name + " is hidden"); return; }
 		}
 		switch (w[0])
 		{
@@ -82,11 +86,13 @@ public static class Host
 			{
 				var button = go.GetComponent<tk2dButton>();
 				if (button != null && button.enabled) button.targetObject.SendMessage(button.messageName);
+				PressUIButton(go);
 			}
 			break;
 		case "click":
 			var item = go.GetComponent<tk2dUIItem>();
 			if (item != null && item.enabled) item.SimulateClick();
+			PressUIButton(go);
 			break;
 		case "touch": finger = Screen(go.transform.position); EasyTouch.FingerDown(finger); break;
 		case "move": finger = Screen(new Vector3(Num(w[1]), Num(w[2]), 0)); EasyTouch.FingerMove(finger); break;
@@ -107,6 +113,12 @@ public static class Host
 		Engine.Frame();
 	}
 
+	static void PressUIButton(GameObject go)
+	{
+		var button = go.GetComponent<UnityEngine.UI.Button>();
+		if (button != null && button.enabled) button.Press();
+	}
+
 	static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
 	static void SetField(GameObject go, string field, string value)
@@ -116,6 +128,8 @@ public static class Host
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			FieldInfo f = c.GetType().GetField(field, BindingFlags.Public | BindingFlags.Instance);
+			// The inspector's checkbox of a behaviour.
+			if (f == null && field == "enabled" && c is Behaviour b) { b.enabled = bool.Parse(value); return; }
 			if (f == null) continue;
 			if (index < 0) f.SetValue(c, Parse(f.FieldType, value));
 			else { var arr = (Array)f.GetValue(c); arr.SetValue(Parse(arr.GetType().GetElementType(), value), index); }

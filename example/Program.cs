@@ -11,6 +11,8 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		PlayerPrefs.path = System.Environment.GetEnvironmentVariable("RC_SAVE") ?? "playerprefs.json";
+		// The engine seeds its generator differently at each launch.
+		Random.seed = System.Random.Shared.Next();
 		Host.Start(args);
 		var lines = new BlockingCollection<string>();
 		new Thread(() =>

@@ -69,7 +69,9 @@ public static class Scenes
 		Obj("RecipeController").AddComponent<RecipeController>();
 		Obj("CustomerData").AddComponent<CustomerData>();
 		Obj("TutorialController").AddComponent<TutorialController>();
-		Obj("ShareButton", null, 400, 300).AddComponent<Share>();
+		var share = Obj("ShareButton", null, 400, 300).AddComponent<Share>();
+		Button(share.gameObject, share.gameObject, "OnClick");
+		Button("VideoButton", share.gameObject, share.gameObject, "OnButtonVideo").transform.localPosition = new Vector3(0, -80, 0);
 		for (int i = 1; i <= 2; i++)
 		{
 			var bowl = Obj("Bowl" + i, null, -150 + 100 * i, -200, 30);
@@ -107,6 +109,7 @@ public static class Scenes
 		ocha.PopUpOchaScreen = Obj("PopUpOcha", null, 0, 0, -50, false);
 		Button(Obj("BuyOchaButton", ocha.PopUpOchaScreen, -60), ocha.gameObject, "BuyOcha");
 		Button(Obj("CloseOchaButton", ocha.PopUpOchaScreen, 60), ocha.gameObject, "CloseOchaScreen");
+		Wealth();
 	}
 
 	static void Dishes()
@@ -148,7 +151,9 @@ public static class Scenes
 		summary.notificationObject = Obj("Notification", s, 0, 0, -10, false);
 		summary.notificationText = Text(summary.notificationObject, "NotificationText").GetComponent<tk2dTextMesh>();
 		Button(Obj("CloseNotifButton", summary.notificationObject), s, "OnCloseNotif");
-		Obj("ShareButton", s, 200, -200).AddComponent<ShareMinigame>();
+		var share = Obj("ShareButton", s, 200, -200).AddComponent<ShareMinigame>();
+		Button(share.gameObject, share.gameObject, "OnClick");
+		Wealth();
 	}
 
 	static void SlotMachineScene()
@@ -314,8 +319,7 @@ public static class Scenes
 
 	/// <summary>
 	/// The developer scene: the secure-values screen, and the small parts no game scene of this
-	/// build holds (the rate-us dialog over a summary screen, the UI wealth display, the upgrade
-	/// bar, the highlight lines, the animals and the windmill).
+	/// build holds (the rate-us dialog over a summary screen, the upgrade bar, the highlight lines).
 	/// </summary>
 	static void TestScene()
 	{
@@ -323,17 +327,12 @@ public static class Scenes
 		Obj("Test").AddComponent<Test>();
 		Object.Instantiate(Resources.Load("UI/SummaryScreen"));
 		Object.Instantiate(Resources.Load("UI/RateUs"), new Vector3(0, 0, -10), Quaternion.identity);
-		var wealth = Obj("UIWealth").AddComponent<WealthIndicatorUISpriteController>();
-		wealth.moneyText = Obj("UIMoneyText", wealth.gameObject).AddComponent<UnityEngine.UI.Text>();
-		wealth.diamondText = Obj("UIDiamondText", wealth.gameObject).AddComponent<UnityEngine.UI.Text>();
 		var bar = Obj("UpgradeBar", null, 0, -300).AddComponent<UpgradeLoadingBar>();
 		bar.FillBar = Obj("FillBar", bar.gameObject).AddComponent<tk2dClippedSprite>();
 		bar.remainingTime = Text(bar.gameObject, "RemainingTime").GetComponent<tk2dTextMesh>();
 		var lines = Obj("HighlightLine").AddComponent<HighlightLine>();
 		lines.LineRendererPrefab = (GameObject)Resources.Load("UI/HighlightLineRenderer");
 		lines.path = new[] { new Vector3(-100, 0, 0), new Vector3(0, 100, 0), new Vector3(100, 0, 0) };
-		Obj("Cow", null, 500, -300).AddComponent<AnimalController>().animalName = "cow";
-		Obj("Windmill", null, -450, 200).AddComponent<WindmillController>();
 	}
 
 	static GameObject Button(string name, GameObject parent, GameObject target, string message, bool active = true)

@@ -1,5 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 public class CasinoTests
@@ -36,6 +40,38 @@ public class CasinoTests
 			game.Run(0.1f);
 			Assert.Equal("RCSlotMachine", Application.loadedLevelName);
 		}
+	}
+
+	[Fact]
+	public void EachLaunchOfTheStartSpinsDifferently()
+	{
+		string save = Path.GetTempFileName();
+		TextReader input = Console.In;
+		TextWriter output = Console.Out;
+		var spins = new List<string>();
+		File.Delete(save);
+		Environment.SetEnvironmentVariable("RC_SAVE", save);
+		try
+		{
+			for (int launch = 0; launch < 2; launch++)
+			{
+				Engine.Reset();
+				Console.SetIn(new StringReader("wait 0.1\nclick BetButton1\nquit\n"));
+				Console.SetOut(new StringWriter());
+				Program.Main(new[] { "RCSlotMachine", "GameData.money=100000" });
+				var inspector = Game.The<SlotMachineInspector>();
+				spins.Add(string.Join(",", SlotMachine.chanceResult) + " " + inspector.WinIndex + " " + inspector.WinStep);
+			}
+		}
+		finally
+		{
+			Engine.Reset();
+			Console.SetIn(input);
+			Console.SetOut(output);
+			Environment.SetEnvironmentVariable("RC_SAVE", null);
+			File.Delete(save);
+		}
+		Assert.NotEqual(spins[0], spins[1]);
 	}
 
 	[Fact]

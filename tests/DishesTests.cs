@@ -96,15 +96,17 @@ public class DishesTests
 			game.Do("tap VideoButton");
 			game.Do("tap VideoButton");
 			Assert.Equal(1, GameData.Instance.diamond);
+			Assert.Equal("¥750", Game.Find("MoneyText").GetComponent<tk2dTextMesh>().text);
 			game.Do("tap RetryButton");
 			game.Run(0.1f);
 			Assert.True(summary != null);
 			game.Do("tap CloseNotifButton");
 
-			game.Do("tap ShareButton OnClick");
+			game.Do("tap ShareButton");
 			game.Do("tap CloseNotifButton");
-			game.Do("tap ShareButton OnClick");
+			game.Do("tap ShareButton");
 			Assert.Equal(820, GameData.Instance.money);
+			Assert.Equal("¥820", Game.Find("MoneyText").GetComponent<tk2dTextMesh>().text);
 			Assert.Contains("[Android] com.ari.tool.UnityAndroidTool.share(", game.Log);
 			Assert.Contains("¥700", game.Log);
 			game.Do("tap CloseNotifButton");
@@ -113,9 +115,8 @@ public class DishesTests
 			Assert.Equal("RCGame", Application.loadedLevelName);
 			Assert.Equal(10, LevelData.Instance.levelIndex);
 		}
-		using (var game = new Game("RCDishes"))
+		using (var game = new Game("RCDishes", "AdsManager.enabled=false"))
 		{
-			AdsManager.Instance.enabled = false;
 			game.Run(0.1f);
 			DishesController.Instance.roundTime = 0.05f;
 			game.Run(0.2f);

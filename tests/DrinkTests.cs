@@ -38,6 +38,8 @@ public class DrinkTests
 		using (var game = new Game("RCGame", "LevelData.chapter=2", "LevelData.levelIndex=45"))
 		{
 			GameData.Instance.purchasedDrinks[2][0, 2] = true;
+			GameData.Instance.SaveProgress();
+			game.Start("RCGame", "LevelData.chapter=2", "LevelData.levelIndex=45");
 			game.Run(0.1f);
 			Assert.Equal(new[] { false, false, false, false, false, true }, Enumerable.Range(1, 6).Select(n => Slot(n).Lid.activeSelf));
 			Assert.Equal("0_2", Slot(1).productImage.GetComponent<tk2dSprite>().CurrentSprite.name);

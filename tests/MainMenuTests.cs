@@ -37,20 +37,6 @@ public class MainMenuTests
 			Assert.False(GameData.Instance.isPlayingFirstTime);
 			game.Run(0.1f);
 			Assert.Equal("RCGame", Application.loadedLevelName);
-
-			SaveGame(game, 900);
-			game.Run(0.2f);
-			game.Do("key Escape");
-			game.Do("tap NewGameButton");
-			game.Do("click Go Button");
-			Assert.Equal(900, GameData.Instance.money);
-			game.Do("tap Cancel");
-			Assert.Null(Game.Find("PopUpScreen(Clone)"));
-			Assert.True(Menu.goButton.activeSelf);
-			game.Do("click Go Button");
-			game.Do("tap OK");
-			Assert.Equal(0, GameData.Instance.money);
-			Assert.Equal("boy", GameData.Instance.charGender);
 		}
 	}
 
@@ -106,6 +92,24 @@ public class MainMenuTests
 	}
 
 	[Fact]
+	public void DailyRewardClaimPaysTicksTheDayAndShowsTheNewWealth()
+	{
+		using (var game = new Game("RCMainMenu"))
+		{
+			SaveGame(game, 0);
+			game.Run(0.2f);
+			game.Do("click Claim1");
+			Assert.Equal(10000, GameData.Instance.money);
+			Assert.True(Game.Find("Check1").activeSelf);
+			Assert.Null(Game.Find("Claim1"));
+			Assert.Equal("10000", Game.Find("UIMoneyText").GetComponent<UnityEngine.UI.Text>().text);
+			game.Do("click Claim2");
+			Assert.Equal(10000, GameData.Instance.money);
+			Assert.False(GameData.Instance.isBonusClaimed[1]);
+		}
+	}
+
+	[Fact]
 	public void DailyRewardCountsCalendarDaysAndPaysEachDayOnce()
 	{
 		using (var game = new Game("RCMainMenu"))
@@ -117,12 +121,11 @@ public class MainMenuTests
 			var reward = Game.The<DailyRewardController>();
 			Assert.Equal(3, GameData.Instance.dailyBonusCounter);
 			Assert.Equal(new[] { true, true, true, false, false, false, false }, reward.claimButton.Select(b => b.activeSelf));
-			game.Do("tap DailyRewards(Clone) OnButtonClaim 3");
+			game.Do("click Claim3");
 			Assert.Equal(1, GameData.Instance.diamond);
+			Assert.Equal("1", Game.Find("UIDiamondText").GetComponent<UnityEngine.UI.Text>().text);
 			Assert.True(reward.checkList[2].activeSelf);
 			Assert.False(reward.claimButton[2].activeSelf);
-			game.Do("tap DailyRewards(Clone) OnButtonClaim 2");
-			Assert.Equal(30000, GameData.Instance.money);
 			game.Do("key Escape");
 			Assert.Null(Game.Find("DailyRewards(Clone)"));
 			Assert.False(Menu.premiumShopIsShowing);

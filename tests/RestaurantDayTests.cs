@@ -134,12 +134,12 @@ public class RestaurantDayTests
 			bool? posted = null;
 			System.Action<int, bool> listener = (type, ok) => posted = type == EventName.OnShareSuccess && ok;
 			EventsManager.onPostNotificationE += listener;
-			game.Do("tap ShareButton OnClick");
+			game.Do("tap ShareButton");
 			EventsManager.onPostNotificationE -= listener;
 			Assert.True(posted);
 			Assert.Contains("[Android] com.ari.tool.UnityAndroidTool.share(", game.Log);
 			Assert.Contains("¥1234", game.Log);
-			game.Do("tap ShareButton OnButtonVideo");
+			game.Do("tap VideoButton");
 			Assert.Contains("Showing Video Ads", game.Log);
 		}
 	}

@@ -35,12 +35,13 @@ public class ServicesTests
 	[Fact]
 	public void VideoAdsAnswerWhetherTheyPlayed()
 	{
-		using (var game = new Game("RCTest"))
+		using (var game = new Game("RCTest", "AdsManager.enabled=false"))
 		{
 			var answers = new List<(int, bool)>();
 			Action<int, bool> listener = (type, ok) => answers.Add((type, ok));
 			EventsManager.onPostNotificationE += listener;
 			AdsManager.Instance.ShowVideoAds();
+			AdsManager.Instance.enabled = true;
 			game.Run(0.1f);
 			AdsManager.Instance.ShowVideoAds();
 			EventsManager.onPostNotificationE -= listener;
@@ -108,9 +109,9 @@ public class ServicesTests
 			Assert.Contains("OpenURL mailto:", game.Log);
 			Assert.Contains("rating%3A%201", game.Log);
 			game.Start("RCTest");
-			game.Run(0.1f);
 			game.Do("tap CloseRateUs");
 			Assert.NotNull(Game.Find("SummaryScreen(Clone)"));
+			Assert.DoesNotContain("Exception", game.Log);
 		}
 	}
 
@@ -126,12 +127,6 @@ public class ServicesTests
 			EventsManager.OnUpdateWealth();
 			Assert.Equal("¥300", Game.Find("MoneyText").GetComponent<tk2dTextMesh>().text);
 			Assert.Equal("5", Game.Find("DiamondText").GetComponent<tk2dTextMesh>().text);
-			game.Start("RCTest", "GameData.money=40", "GameData.diamond=3");
-			game.Run(0.1f);
-			Assert.Equal("40", Game.Find("UIMoneyText").GetComponent<UnityEngine.UI.Text>().text);
-			GameData.Instance.diamond = 9;
-			EventsManager.OnUpdateWealth();
-			Assert.Equal("9", Game.Find("UIDiamondText").GetComponent<UnityEngine.UI.Text>().text);
 		}
 	}
 
@@ -159,7 +154,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void HighlightLinesAnimalsAndWindmillRunOnTheirOwn()
+	public void HighlightLinesJoinThePathInCyan()
 	{
 		using (var game = new Game("RCTest"))
 		{
@@ -172,16 +167,6 @@ public class ServicesTests
 			Assert.Equal(new[] { new Vector3(0, 100, 0), new Vector3(100, 0, 0) }, lines.lineRenderers[1].positions);
 			lines.SetVisible(false);
 			Assert.All(lines.lineRenderers, l => Assert.False(l.enabled));
-
-			var cow = Game.Find("Cow");
-			var windmill = Game.The<WindmillController>();
-			Assert.Equal(26f, windmill.rotateAmount.z, 2);
-			game.Run(5f);
-			Assert.InRange(cow.transform.localPosition.x, -1000f, 0f);
-			Assert.Contains("[Audio] play cow", game.Log);
-			game.Run(6f);
-			Assert.Equal(500f, cow.transform.localPosition.x);
-			Assert.InRange(windmill.rotateAmount.z, -0.011f, 0f);
 		}
 	}
 

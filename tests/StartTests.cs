@@ -35,7 +35,7 @@ public class StartTests
 		using (var game = new Game("RCSplashScreen"))
 		{
 			var logo = Game.The<LogoAnimationController>();
-			game.Run(0.76f);
+			game.Run(0.74f);
 			Assert.InRange(logo.transform.position.y, -90f, -87f);
 			Assert.NotNull(logo.StarAnimation.CurrentClip);
 			Assert.False(logo.TitleGO.activeSelf);

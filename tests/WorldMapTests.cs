@@ -21,7 +21,7 @@ public class WorldMapTests
 			Assert.Equal(new Color(0, 0, 0, 1), Game.Find("House1").GetComponent<tk2dSprite>().color);
 			Assert.NotNull(Game.Find("Arrow1"));
 			Assert.Null(Game.Find("Arrow2"));
-			game.Run(2.5f);
+			game.Run(2.48f);
 			Assert.Equal(-475f, map.cloud1.transform.position.x, 0);
 			game.Run(5f);
 			Assert.InRange(map.cloud1.transform.position.x, -530f, -480f);
@@ -47,6 +47,24 @@ public class WorldMapTests
 			game.Do("key Escape");
 			game.Run(0.1f);
 			Assert.Equal("RCMainMenu", Application.loadedLevelName);
+		}
+	}
+
+	[Fact]
+	public void TheCowWalksByAndTheWindmillSlowsDown()
+	{
+		using (var game = new Game("RCWorldMap"))
+		{
+			game.Run(0.08f);
+			var cow = Game.Find("Cow");
+			var windmill = Game.The<WindmillController>();
+			Assert.Equal(26f, windmill.rotateAmount.z, 2);
+			game.Run(5f);
+			Assert.InRange(cow.transform.localPosition.x, -1000f, 0f);
+			Assert.Contains("[Audio] play cow", game.Log);
+			game.Run(6f);
+			Assert.Equal(500f, cow.transform.localPosition.x);
+			Assert.InRange(windmill.rotateAmount.z, -0.011f, 0f);
 		}
 	}
 

@@ -99,6 +99,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, false); }
 		void SendMessage(string methodName, object value, bool noArg)
 		{
+			if (!activeInHierarchy) return;
 			bool received = false;
 			foreach (Component c in components.ToList())
 				if (c is MonoBehaviour && !c.destroyed && Engine.Call(c, methodName, noArg ? null : new[] { value })) received = true;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's services: Application, PlayerPrefs, Input, Camera, physics, renderers, GUILayout, device info.
+// Stand-in for the Unity engine's services: Application, PlayerPrefs, Input, Camera, physics, renderers, GUILayout, UI text and button, device info.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -178,6 +178,16 @@ namespace UnityEngine.UI
 	public class Text : MonoBehaviour
 	{
 		public string text = "";
+	}
+
+	/// <summary>A UI button: a click makes the one call the inspector stored, a method taking an int on the target.</summary>
+	public class Button : MonoBehaviour
+	{
+		public MonoBehaviour target;
+		public string methodName = "";
+		public int intArgument;
+
+		public void Press() { if (gameObject.activeInHierarchy) Engine.Call(target, methodName, new object[] { intArgument }); }
 	}
 }
 
