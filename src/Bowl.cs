@@ -3,7 +3,7 @@ using PathologicalGames;
 
 /// <summary>
 /// A bowl of ramen. A prepared bowl is carried with one finger and, let go while its tracker has a
-/// customer, handed to that customer; a finished (dirty) bowl is cleared with a tap.
+/// customer in range, handed to that customer; a finished (dirty) bowl is cleared with a tap.
 /// </summary>
 public class Bowl : MonoBehaviour
 {
@@ -83,9 +83,12 @@ public class Bowl : MonoBehaviour
 	{
 		if (!IsCarried(gesture))
 			return;
-		GetComponent<AreaTargetTracker>().enabled = false;
+		AreaTargetTracker tracker = GetComponent<AreaTargetTracker>();
+		tracker.enabled = false;
 
-		CustomerController customer = bowlCustomer ? bowlCustomer.GetComponent<CustomerController>() : null;
+		// The tracker reports only when it has a target, so the remembered customer may be out of range.
+		bool inRange = bowlCustomer && tracker.targets.Exists(t => t.gameObject == bowlCustomer);
+		CustomerController customer = inRange ? bowlCustomer.GetComponent<CustomerController>() : null;
 		if (customer != null && customer.ramen == null && !customer.isFadingIn && !customer.isFadingOut)
 		{
 			bowlCustomer.GetComponent<tk2dSprite>().color = Color.white;

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A restaurant day: the camera zoom runs first, its end starts the game, and the day's time then
-/// counts down while the game is not paused; at zero the restaurant closes.
+/// counts down while the game is not paused; at zero the restaurant closes. The tutorial day
+/// spawns no timed customers, so its clock neither counts down nor closes the restaurant.
 /// </summary>
 public class LevelController : SingletonMonoBehaviour<LevelController>
 {
@@ -41,7 +42,7 @@ public class LevelController : SingletonMonoBehaviour<LevelController>
 
 	void Update()
 	{
-		if (!gameIsStarted || gameIsPaused || isClosing)
+		if (!gameIsStarted || gameIsPaused || isClosing || isTutorial)
 			return;
 
 		gameTimeInSecond -= Time.deltaTime;

@@ -153,6 +153,21 @@ public class CelebrityTests
 			game.Do("release");
 			Assert.Null(customers[2].ramen);
 			Assert.Equal(-50f, Game.Find("Bowl1").transform.position.x);
+
+			game.Do("touch Bowl1");
+			game.Do("move " + customers[0].transform.position.x + " 100");
+			game.Do("move " + customers[0].transform.position.x + " 100");
+			Assert.Equal(Color.yellow, customers[0].GetComponent<tk2dSprite>().color);
+			game.Do("move 300 -200");
+			game.Do("release");
+			Assert.Null(customers[0].ramen);
+			Assert.Equal(-50f, Game.Find("Bowl1").transform.position.x);
+			game.Do("touch Bowl1");
+			game.Do("move " + customers[0].transform.position.x + " 100");
+			game.Do("move " + customers[0].transform.position.x + " 100");
+			game.Do("release");
+			Assert.Equal(Game.Find("Bowl1"), customers[0].ramen);
+			Assert.True(customers[0].selected);
 		}
 	}
 }

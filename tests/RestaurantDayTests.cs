@@ -109,9 +109,9 @@ public class RestaurantDayTests
 	}
 
 	[Fact]
-	public void TutorialSeatsOneCustomerInSeatTwoAndNeverReusesSeats()
+	public void TutorialSeatsOneCustomerInSeatTwoNeverReusesSeatsAndNeverCloses()
 	{
-		using (var game = new Game("RCGame", "LevelData.levelIndex=0"))
+		using (var game = new Game("RCGame", "LevelData.levelIndex=0", "LevelController.gameTimeInSecond=5"))
 		{
 			game.Run(2f);
 			var tutorial = Game.All<CustomerController>().Single();
@@ -121,6 +121,8 @@ public class RestaurantDayTests
 			game.Run(10f);
 			Assert.Empty(Game.All<CustomerController>());
 			Assert.Equal(3, Spawner.emptySeatList.Count);
+			Assert.False(LevelController.Instance.isClosing);
+			Assert.DoesNotContain("Exception", game.Log);
 		}
 	}
 

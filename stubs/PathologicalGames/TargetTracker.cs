@@ -19,6 +19,8 @@ namespace PathologicalGames
 	{
 		public delegate void OnPostSortDelegate(TargetTracker source, TargetList targets);
 		OnPostSortDelegate postSort;
+		/// <summary>The targets in range at the last sort, nearest first.</summary>
+		public TargetList targets { get; protected set; } = new TargetList();
 		public void AddOnPostSortDelegate(OnPostSortDelegate handler) { postSort += handler; }
 		protected void Notify(TargetList targets) { postSort?.Invoke(this, targets); }
 	}
@@ -34,6 +36,7 @@ namespace PathologicalGames
 			list.AddRange(Engine.Objects.Where(g => g.activeInHierarchy && g.GetComponent<Targetable>() != null)
 				.Select(g => (g, d: Vector2.Distance(here, g.transform.position))).Where(x => x.d <= range).OrderBy(x => x.d)
 				.Select(x => new Target { transform = x.g.transform, gameObject = x.g }));
+			targets = list;
 			if (list.Count > 0) Notify(list);
 		}
 	}
