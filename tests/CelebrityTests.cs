@@ -162,10 +162,7 @@ public class CelebrityTests
 			game.Do("release");
 			Assert.Null(customers[0].ramen);
 			Assert.Equal(-50f, Game.Find("Bowl1").transform.position.x);
-			game.Do("touch Bowl1");
-			game.Do("move " + customers[0].transform.position.x + " 100");
-			game.Do("move " + customers[0].transform.position.x + " 100");
-			game.Do("release");
+			Carry(game, "Bowl1", customers[0].transform.position);
 			Assert.Equal(Game.Find("Bowl1"), customers[0].ramen);
 			Assert.True(customers[0].selected);
 		}
