@@ -12,7 +12,7 @@ namespace ChartboostSDK
 		public override string ToString() { return name; }
 	}
 
-	public enum CBImpressionError { Internal, NoAdFound }
+	public enum CBImpressionError { NoAdFound }
 
 	public static class Chartboost
 	{

@@ -50,14 +50,6 @@ namespace DG.Tweening
 			if (loopType == LoopType.Incremental) return start + (end - start) * (loop + t);
 			return Vector3.Lerp(start, end, t);
 		}
-
-		internal void Complete()
-		{
-			if (!started) start = getter();
-			setter(loopType == LoopType.Yoyo && loops % 2 == 0 ? start : end);
-			killed = true;
-			onComplete?.Invoke();
-		}
 	}
 	public class Tweener : Tween { }
 
@@ -88,7 +80,7 @@ namespace DG.Tweening
 		public static int Kill(object target, bool complete = false)
 		{
 			var list = tweens.Where(t => t.target == target && !t.killed).ToList();
-			foreach (Tween t in list) { if (complete) t.Complete(); t.killed = true; }
+			foreach (Tween t in list) t.killed = true;
 			return list.Count;
 		}
 		public static int Pause(object target)

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace UnityEngine.Cloud.Analytics
 {
-	public enum SexEnum { M, F, U }
+	public enum SexEnum { M, F }
 
 	public static class UnityAnalytics
 	{

@@ -126,7 +126,7 @@ namespace UnityEngine
 			coroutines.RemoveAll(r => r.owner.destroyed || r.owner.gameObject.destroyed);
 		}
 
-		public static MethodInfo FindMethod(Type type, string name)
+		internal static MethodInfo FindMethod(Type type, string name)
 		{
 			if (methods.TryGetValue((type, name), out var m)) return m;
 			for (Type t = type; t != null && m == null; t = t.BaseType)

@@ -38,10 +38,8 @@ namespace UnityEngine
 		}
 		static void Set(string key, object value) { Prefs[key] = JsonSerializer.SerializeToElement(value); }
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key, int def = 0) { return Prefs.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number && v.TryGetInt32(out int i) ? i : def; }
-		public static float GetFloat(string key, float def = 0) { return Prefs.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? (float)v.GetDouble() : def; }
 		public static string GetString(string key, string def = "") { return Prefs.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : def; }
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
 		public static void Save() { if (path != null) File.WriteAllText(path, JsonSerializer.Serialize(Prefs)); }
@@ -90,10 +88,9 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
-		Vector3 Min { get { return transform.position + center - size * 0.5f; } }
-		Vector3 Max { get { return transform.position + center + size * 0.5f; } }
+		Vector3 Min { get { return transform.position - size * 0.5f; } }
+		Vector3 Max { get { return transform.position + size * 0.5f; } }
 		internal override bool Contains(float x, float y) { return x >= Min.x && x <= Max.x && y >= Min.y && y <= Max.y; }
 		internal override bool Overlaps(Collider other)
 		{
@@ -143,7 +140,7 @@ namespace UnityEngine
 		public static bool Button(string text) { Engine.guiText.Add("[" + text + "]"); return Engine.guiPress == text; }
 	}
 
-	public enum DeviceType { Handheld, Desktop }
+	public enum DeviceType { Desktop }
 	public static class SystemInfo
 	{
 		public static string deviceModel { get { return "Stand-in device"; } }
@@ -194,7 +191,7 @@ namespace UnityEngine.UI
 namespace UnityEngine.iOS
 {
 	public static class NotificationServices { }
-	public enum NotificationType { None, Badge, Sound, Alert }
+	public enum NotificationType { }
 	public class LocalNotification { }
 	public class RemoteNotification { }
 }

@@ -58,14 +58,14 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		public float x, y, width, height;
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public float x, y;
+		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; }
 	}
 
 	public struct Ray
 	{
-		public Vector3 origin, direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+		public Vector3 origin;
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; }
 	}
 
 	public struct RaycastHit
@@ -101,5 +101,5 @@ namespace UnityEngine
 		static void Write(object message) { Console.WriteLine(message == null ? "Null" : message.ToString()); }
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 }

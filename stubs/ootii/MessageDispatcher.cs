@@ -8,8 +8,6 @@ namespace com.ootii.Messages
 	public interface IMessage
 	{
 		object Data { get; }
-		object Sender { get; }
-		string Type { get; }
 	}
 
 	public delegate void MessageHandler(IMessage message);
@@ -17,8 +15,7 @@ namespace com.ootii.Messages
 	class Message : IMessage
 	{
 		public object Data { get; set; }
-		public object Sender { get; set; }
-		public string Type { get; set; }
+		public string Type;
 		public float Due;
 	}
 
@@ -46,7 +43,7 @@ namespace com.ootii.Messages
 		}
 		public static void SendMessage(object sender, string type, object data, float delay)
 		{
-			var m = new Message { Sender = sender, Type = type, Data = data, Due = Time.time + delay };
+			var m = new Message { Type = type, Data = data, Due = Time.time + delay };
 			if (delay > 0) delayed.Add(m); else Dispatch(m);
 		}
 		static void Dispatch(Message m)

@@ -42,8 +42,8 @@ public class tk2dSpriteAnimationClip
 /// <summary>Shared by the animator and the legacy animated sprite: a played clip ends after clipLength seconds.</summary>
 public class tk2dSpriteAnimator : tk2dSprite
 {
-	public static float clipLength = 0.5f;
-	public string defaultClip = "default";
+	const float clipLength = 0.5f;
+	string defaultClip = "default";
 	public tk2dSpriteAnimationClip CurrentClip;
 	public bool Playing;
 	public Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> AnimationCompleted;
