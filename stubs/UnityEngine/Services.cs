@@ -184,7 +184,7 @@ namespace UnityEngine.UI
 		public string methodName = "";
 		public int intArgument;
 
-		public void Press() { if (gameObject.activeInHierarchy) Engine.Call(target, methodName, new object[] { intArgument }); }
+		public void Press() { Engine.Call(target, methodName, new object[] { intArgument }); }
 	}
 }
 

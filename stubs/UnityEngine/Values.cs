@@ -58,8 +58,7 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		public float x, y;
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; }
+		public Rect(float x, float y, float width, float height) { }
 	}
 
 	public struct Ray
