@@ -69,9 +69,6 @@ public static class Scenes
 		Obj("RecipeController").AddComponent<RecipeController>();
 		Obj("CustomerData").AddComponent<CustomerData>();
 		Obj("TutorialController").AddComponent<TutorialController>();
-		var share = Obj("ShareButton", null, 400, 300).AddComponent<Share>();
-		Button(share.gameObject, share.gameObject, "OnClick");
-		Button("VideoButton", share.gameObject, share.gameObject, "OnButtonVideo").transform.localPosition = new Vector3(0, -80, 0);
 		for (int i = 1; i <= 2; i++)
 		{
 			var bowl = Obj("Bowl" + i, null, -150 + 100 * i, -200, 30);
@@ -319,14 +316,12 @@ public static class Scenes
 
 	/// <summary>
 	/// The developer scene: the secure-values screen, and the small parts no game scene of this
-	/// build holds (the rate-us dialog over a summary screen, the upgrade bar, the highlight lines).
+	/// build holds (the upgrade bar, the highlight lines).
 	/// </summary>
 	static void TestScene()
 	{
 		MainCamera();
 		Obj("Test").AddComponent<Test>();
-		Object.Instantiate(Resources.Load("UI/SummaryScreen"));
-		Object.Instantiate(Resources.Load("UI/RateUs"), new Vector3(0, 0, -10), Quaternion.identity);
 		var bar = Obj("UpgradeBar", null, 0, -300).AddComponent<UpgradeLoadingBar>();
 		bar.FillBar = Obj("FillBar", bar.gameObject).AddComponent<tk2dClippedSprite>();
 		bar.remainingTime = Text(bar.gameObject, "RemainingTime").GetComponent<tk2dTextMesh>();

@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// A restaurant day: the camera zoom runs first, its end starts the game, and the day's time then
-/// counts down while the game is not paused; at zero the restaurant closes. The tutorial day
-/// spawns no timed customers, so its clock neither counts down nor closes the restaurant.
+/// counts down while the game is not paused; at zero the restaurant closes, and the day ends once
+/// the last customer has left. The tutorial day spawns no timed customers, so its clock neither
+/// counts down nor closes the restaurant.
 /// </summary>
 public class LevelController : SingletonMonoBehaviour<LevelController>
 {
@@ -42,6 +43,11 @@ public class LevelController : SingletonMonoBehaviour<LevelController>
 
 	void Update()
 	{
+		if (isClosing && restaurantIsEmpty)
+		{
+			EndDay();
+			return;
+		}
 		if (!gameIsStarted || gameIsPaused || isClosing || isTutorial)
 			return;
 
@@ -53,5 +59,25 @@ public class LevelController : SingletonMonoBehaviour<LevelController>
 			Debug.Log("[LevelController] closing time");
 			EventsManager.OnClosingTime();
 		}
+	}
+
+	/// <summary>
+	/// Saves what the day earned and opens its summary, with the rate-us dialog in front of it
+	/// until the player has rated; the summary's map button comes back here.
+	/// </summary>
+	void EndDay()
+	{
+		enabled = false;
+		Debug.Log("[LevelController] the day is over");
+		SingletonMonoBehaviour<GameData>.Instance.SaveProgress();
+		Instantiate(Resources.Load("UI/SummaryScreen"));
+		GameObject.Find("MapButton").GetComponent<tk2dButton>().targetObject = gameObject;
+		if (!SingletonMonoBehaviour<GameData>.Instance.isAlreadyRateUs)
+			Instantiate(Resources.Load("UI/RateUs"), new Vector3(0, 0, -10), Quaternion.identity);
+	}
+
+	void OnReturnMap()
+	{
+		Application.LoadLevel("RCWorldMap");
 	}
 }

@@ -24,11 +24,11 @@ public class CelebrityTests
 		game.Do("release");
 	}
 
-	static void Tap(Game game, string name) { game.Do("touch " + name); game.Do("release"); }
+	internal static void Tap(Game game, string name) { game.Do("touch " + name); game.Do("release"); }
 
 	static string Clip(Component c) { return c.GetComponent<tk2dSpriteAnimator>().CurrentClip.name; }
 
-	static void ServeRight(Game game, Ramsey ramsey, string bowlName)
+	internal static void ServeRight(Game game, Ramsey ramsey, string bowlName)
 	{
 		var bowl = Game.Find(bowlName).GetComponent<Bowl>();
 		bowl.recipeIndex = ramsey.customerOrder;

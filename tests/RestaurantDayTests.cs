@@ -126,13 +126,36 @@ public class RestaurantDayTests
 		}
 	}
 
-	[Fact]
-	public void ShareSendsTheDaysEarningsAndPostsSuccess()
+	/// <summary>Closes the restaurant now and sends every customer away, which ends the day.</summary>
+	internal static void EndDay(Game game)
 	{
-		using (var game = new Game("RCGame", "LevelData.levelIndex=3"))
+		game.Do("set LevelController gameTimeInSecond 0");
+		game.Run(2f);
+		foreach (var c in Game.All<CustomerController>()) c.currPatienceTime = 0;
+		game.Run(3f);
+	}
+
+	[Fact]
+	public void DayEndsWhenClosedAndEmptySavingItsEarningsAndSharingThemFromTheSummary()
+	{
+		using (var game = new Game("RCGame", "LevelData.levelIndex=1", "GameData.PurchasedArtists[0]=true", "LevelController.gameTimeInSecond=500"))
 		{
+			var ramsey = CelebrityTests.Summon(game);
+			CelebrityTests.Tap(game, "1Ramsey(Clone)");
+			game.Run(3.5f);
+			CelebrityTests.ServeRight(game, ramsey, "Bowl1");
+			game.Run(1f);
+			int earned = LevelController.Instance.moneyEarned;
+			Assert.True(earned > 0);
+			game.Do("set LevelController gameTimeInSecond 0");
 			game.Run(0.1f);
-			LevelController.Instance.moneyEarned = 1234;
+			Assert.True(LevelController.Instance.isClosing);
+			Assert.Null(Game.The<RateUsController>());
+			EndDay(game);
+			Assert.Single(Game.All<RateUsController>());
+			Assert.Null(Game.Find("SummaryScreen(Clone)"));
+			game.Do("tap CloseRateUs");
+			Assert.NotNull(Game.Find("SummaryScreen(Clone)"));
 			bool? posted = null;
 			System.Action<int, bool> listener = (type, ok) => posted = type == EventName.OnShareSuccess && ok;
 			EventsManager.onPostNotificationE += listener;
@@ -140,9 +163,12 @@ public class RestaurantDayTests
 			EventsManager.onPostNotificationE -= listener;
 			Assert.True(posted);
 			Assert.Contains("[Android] com.ari.tool.UnityAndroidTool.share(", game.Log);
-			Assert.Contains("¥1234", game.Log);
+			Assert.Contains("¥" + earned + " ", game.Log);
 			game.Do("tap VideoButton");
 			Assert.Contains("Showing Video Ads", game.Log);
+
+			game.Start("RCWorldMap");
+			Assert.Equal(earned, GameData.Instance.money);
 		}
 	}
 }

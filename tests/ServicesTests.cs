@@ -82,11 +82,12 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void RateUsCountsStarsUnderThePointerAndSendsFeedbackOrTheStore()
+	public void RateUsAtTheDaysEndSendsFeedbackBelowFourStarsAndTheStoreFromFourOnce()
 	{
-		using (var game = new Game("RCTest"))
+		var day = new[] { "RCGame", "LevelData.levelIndex=1" };
+		using (var game = new Game(day))
 		{
-			game.Run(0.1f);
+			RestaurantDayTests.EndDay(game);
 			var rate = Game.The<RateUsController>();
 			Assert.Null(Game.Find("SummaryScreen(Clone)"));
 			game.Do("mouse 0 0");
@@ -95,21 +96,26 @@ public class ServicesTests
 			game.Do("mouse -300 0");
 			Assert.Equal(0, rate.StarCount);
 			Assert.All(rate.StarObject, s => Assert.False(s.renderer.enabled));
-			game.Do("mouse 200 0");
-			game.Do("tap RateButton");
-			Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.dorvilor.android.ramencelebrity", game.Log);
-			Assert.True(GameData.Instance.isAlreadyRateUs);
-			Assert.True(rate == null);
-			Assert.NotNull(Game.Find("SummaryScreen(Clone)"));
-
-			game.Start("RCTest");
-			game.Run(0.1f);
-			game.Do("mouse -200 0");
+			game.Do("mouse -100 0");
 			game.Do("tap RateButton");
 			Assert.Contains("OpenURL mailto:", game.Log);
-			Assert.Contains("rating%3A%201", game.Log);
-			game.Start("RCTest");
-			game.Do("tap CloseRateUs");
+			Assert.Contains("rating%3A%202", game.Log);
+			Assert.False(GameData.Instance.isAlreadyRateUs);
+			Assert.NotNull(Game.Find("SummaryScreen(Clone)"));
+
+			game.Start(day);
+			RestaurantDayTests.EndDay(game);
+			game.Do("mouse 100 0");
+			game.Do("tap RateButton");
+			Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.dorvilor.android.ramencelebrity", game.Log);
+			Assert.True(Game.The<RateUsController>() == null);
+			Assert.NotNull(Game.Find("SummaryScreen(Clone)"));
+			game.Do("tap MapButton");
+			Assert.Equal("RCWorldMap", Application.loadedLevelName);
+
+			game.Start(day);
+			RestaurantDayTests.EndDay(game);
+			Assert.Null(Game.The<RateUsController>());
 			Assert.NotNull(Game.Find("SummaryScreen(Clone)"));
 			Assert.DoesNotContain("Exception", game.Log);
 		}
