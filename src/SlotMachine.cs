@@ -28,6 +28,7 @@ public class SlotMachine : MonoBehaviour
 
 		gameData.AddMoney(-PayData.betting[betSlot]);
 		EventsManager.OnUpdateWealth();
+		gameData.SaveProgress();
 
 		SlotMachineInspector inspector = SingletonMonoBehaviour<SlotMachineInspector>.Instance;
 		inspector.PlayStep++;

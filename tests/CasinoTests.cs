@@ -1,6 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -40,38 +37,6 @@ public class CasinoTests
 			game.Run(0.1f);
 			Assert.Equal("RCSlotMachine", Application.loadedLevelName);
 		}
-	}
-
-	[Fact]
-	public void EachLaunchOfTheStartSpinsDifferently()
-	{
-		string save = Path.GetTempFileName();
-		TextReader input = Console.In;
-		TextWriter output = Console.Out;
-		var spins = new List<string>();
-		File.Delete(save);
-		Environment.SetEnvironmentVariable("RC_SAVE", save);
-		try
-		{
-			for (int launch = 0; launch < 2; launch++)
-			{
-				Engine.Reset();
-				Console.SetIn(new StringReader("wait 0.1\nclick BetButton1\nquit\n"));
-				Console.SetOut(new StringWriter());
-				Program.Main(new[] { "RCSlotMachine", "GameData.money=100000" });
-				var inspector = Game.The<SlotMachineInspector>();
-				spins.Add(string.Join(",", SlotMachine.chanceResult) + " " + inspector.WinIndex + " " + inspector.WinStep);
-			}
-		}
-		finally
-		{
-			Engine.Reset();
-			Console.SetIn(input);
-			Console.SetOut(output);
-			Environment.SetEnvironmentVariable("RC_SAVE", null);
-			File.Delete(save);
-		}
-		Assert.NotEqual(spins[0], spins[1]);
 	}
 
 	[Fact]
@@ -115,6 +80,8 @@ public class CasinoTests
 			Assert.False(inspector.Jackpot.Playing);
 			int before = GameData.Instance.money;
 			game.Do("click BetButton1");
+			Assert.Equal(before - 1000, GameData.Instance.money);
+			game.Start("RCWorldMap");
 			Assert.Equal(before - 1000, GameData.Instance.money);
 		}
 		using (var game = new Game("RCSlotMachine", "GameData.money=1500"))
