@@ -66,6 +66,7 @@ public static class Host
 		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return;
 		GameObject go = null;
+		if (new[] { "tap", "click", "touch", "move", "release" }.Contains(w[0])) Engine.StartPending();
 		if (new[] { "tap", "click", "touch", "set", "show" }.Contains(w[0]))
 		{
 			// An object's name may hold spaces: the longest run of words that names an object.

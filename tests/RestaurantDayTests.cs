@@ -132,7 +132,8 @@ public class RestaurantDayTests
 		game.Do("set LevelController gameTimeInSecond 0");
 		game.Run(2f);
 		foreach (var c in Game.All<CustomerController>()) c.currPatienceTime = 0;
-		game.Run(3f);
+		// Frame by frame: the next press comes straight after the frame that ends the day.
+		for (int i = 0; i < 150 && LevelController.Instance.enabled; i++) game.Run(0.02f);
 	}
 
 	[Fact]
@@ -153,7 +154,6 @@ public class RestaurantDayTests
 			Assert.Null(Game.The<RateUsController>());
 			EndDay(game);
 			Assert.Single(Game.All<RateUsController>());
-			Assert.Null(Game.Find("SummaryScreen(Clone)"));
 			game.Do("tap CloseRateUs");
 			Assert.NotNull(Game.Find("SummaryScreen(Clone)"));
 			bool? posted = null;

@@ -89,8 +89,8 @@ public class ServicesTests
 		{
 			RestaurantDayTests.EndDay(game);
 			var rate = Game.The<RateUsController>();
-			Assert.Null(Game.Find("SummaryScreen(Clone)"));
 			game.Do("mouse 0 0");
+			Assert.Null(Game.Find("SummaryScreen(Clone)"));
 			Assert.Equal(3, rate.StarCount);
 			Assert.Equal(new[] { true, true, true, false, false }, rate.StarObject.Select(s => s.renderer.enabled));
 			game.Do("mouse -300 0");

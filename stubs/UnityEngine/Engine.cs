@@ -202,12 +202,9 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.done);
 		}
 
-		/// <summary>One frame of the player loop, <paramref name="seconds"/> long in real time.</summary>
-		public static void Frame(float seconds = 0.02f)
+		/// <summary>Calls Start on the enabled scripts not yet started, as a frame begins, before its input.</summary>
+		public static void StartPending()
 		{
-			if (pendingScene != null) DoLoad();
-			Time.deltaTime = seconds * Time.timeScale;
-			Time.time += Time.deltaTime;
 			foreach (GameObject go in objects.ToList())
 				foreach (Component c in go.components.ToList())
 					if (!c.started && c.awoken && c is Behaviour b && b.enabled && go.activeInHierarchy && !c.destroyed)
@@ -215,6 +212,15 @@ namespace UnityEngine
 						c.started = true;
 						Call(c, "Start", null);
 					}
+		}
+
+		/// <summary>One frame of the player loop, <paramref name="seconds"/> long in real time.</summary>
+		public static void Frame(float seconds = 0.02f)
+		{
+			if (pendingScene != null) DoLoad();
+			Time.deltaTime = seconds * Time.timeScale;
+			Time.time += Time.deltaTime;
+			StartPending();
 			if (Time.timeScale > 0)
 			{
 				Broadcast("FixedUpdate");
