@@ -87,8 +87,8 @@ public class AdsManager : SingletonMonoBehaviour<AdsManager> {
             var options = new ShowOptions { pause = true, resultCallback = result =>
                 {
                     Debug.Log("ShowVideoAds result = " + result.ToString());
-                    // Listeners get true for every result value; the result itself is only logged.
-                    EventsManager.PostNotification(GameData.Notifications.ON_VIDEO_ADS_COMPLETED, true);
+                    // Listeners get true only for a video watched to the end.
+                    EventsManager.PostNotification(GameData.Notifications.ON_VIDEO_ADS_COMPLETED, result == ShowResult.Finished);
                 } 
             };
 

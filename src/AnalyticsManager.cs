@@ -598,9 +598,8 @@ public class AnalyticsManager : SingletonMonoBehaviour<AnalyticsManager> {
 
 	public void OnAnalyticsCheckIAP(string iapName, float price) {
 
-		// The decimal copy carries the fractional price into Transaction, but the int copy
-		// truncates toward zero, so a price of 0.99 is sent to the custom event as 0 and 4.99 as
-		// 4.
+		// The decimal copy carries the fractional price into Transaction and the custom event,
+		// so a price of 0.99 is sent as 0.99.
 		priceInDecimal = (decimal)price;
 		priceInInt = (int)price;
 
@@ -612,7 +611,7 @@ public class AnalyticsManager : SingletonMonoBehaviour<AnalyticsManager> {
 
 		UnityAnalytics.CustomEvent ("IAP Purchased", new Dictionary<string, object>
 			{
-				{ iapName + " : " + price + "USD", priceInInt }
+				{ iapName + " : " + price + "USD", priceInDecimal }
 			});
 	}
 

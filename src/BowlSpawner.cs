@@ -57,6 +57,9 @@ public class BowlSpawner : MonoBehaviour
 
     void On_TouchUp(Gesture gesture)
     {
+        // Another finger lifting leaves the bowl being dragged alone.
+        if (isDraggingBowl && gesture.fingerIndex != bowlDragIndex)
+            return;
         if(!SingletonMonoBehaviour<SinkController>.Instance.bowlEnteredSink)
         {
             bowl.transform.position = new Vector3 (0, 0, 0);

@@ -439,10 +439,6 @@ public class CustomerSpawner : MonoBehaviour
 			celebrityHasArrived = true;
 		}
 
-		if (customerOrder + 1 == customerList [levelIndex].Length) {
-			customerOrder = 0;
-		}
-
 			int customersInScreen = maxCustomersOnScreen[LevelData.Instance.chapter] -  emptySeatList.Count;
 
 			// Near closing, when only one customer remains and the chapter is above 3, this forces
@@ -824,6 +820,11 @@ public class CustomerSpawner : MonoBehaviour
 
 		}
 
+		// Wraps once the last entry has spawned, so the schedule starts again at entry 0.
+		if (customerOrder == customerList [levelIndex].Length) {
+			customerOrder = 0;
+		}
+
 		// Pauses spawning when the next scheduled entry cannot fit. Codes 11 and 19 need 2 free
 		// seats, and codes 13 and 22 need 3. FreeSeat resumes the coroutine once a seat comes
 		// back.
@@ -898,9 +899,8 @@ public class CustomerSpawner : MonoBehaviour
         if (chance == 2)
         {
             Debug.Log("[CustomerSpawner] BINGO OnVoiceWelcome");
-            StartCoroutine("DelayTime", 0.5f);
             // The line name is built from the player's gender plus a variant from 1 to 3.
-            AudioController.Play (GameData.Instance.charGender + "_welcome_" + Random.Range (1, 4).ToString ());
+            StartCoroutine(DelayTime(0.5f, GameData.Instance.charGender + "_welcome_" + Random.Range (1, 4).ToString ()));
 				
 				
         }
@@ -915,17 +915,17 @@ public class CustomerSpawner : MonoBehaviour
             if (chance == 2)
             {
                 Debug.Log("[CustomerSpawner] BINGO OnVoiceRemove");
-                StartCoroutine("DelayTime", 0.5f);
-            AudioController.Play (GameData.Instance.charGender + "_leaving_" + Random.Range (1, 4).ToString ());
+            StartCoroutine(DelayTime(0.5f, GameData.Instance.charGender + "_leaving_" + Random.Range (1, 4).ToString ()));
           
 			}
         }
     }
 
 
-    private IEnumerator DelayTime(float time)
+    private IEnumerator DelayTime(float time, string voice)
     {
         yield return new WaitForSeconds(time);        
+        AudioController.Play (voice);
     }
 	
 

@@ -67,9 +67,9 @@ public class DishesSummaryScreen : MonoBehaviour {
 		score2.GetComponent<tk2dTextMesh>().text = DishesController.Instance.cleanBowlNum.ToString();
 		score2.GetComponent<tk2dTextMesh>().Commit();
 		
-		// Thresholds are strict: with goalScore 900, a score of 600 gives 1 star and 601 gives 2;
-		// exactly 900 gives 2, and only above 900 gives 3.
-		if(DishesController.Instance.score > goalScore)
+		// Thresholds are strict for stars 1 and 2: with goalScore 900, a score of 600 gives 1 star
+		// and 601 gives 2; reaching 900 gives 3.
+		if(DishesController.Instance.score >= goalScore)
 			totalStars = 3;
 		else if(DishesController.Instance.score > goalScore/3f*2f)
 			totalStars = 2;
@@ -153,11 +153,11 @@ public class DishesSummaryScreen : MonoBehaviour {
 			// 900: 100, then 200 snaps to 250 and the loop ends.
 			i = i + 100;
 			
-			// Snapping to the score is tested first, so when the score ends above the goal the
-			// last step can land past it and the star3 equality test below may not match.
+			// Snaps to the score, then clamps to the goal, so a score above the goal ends the bar
+			// on the goal and the star3 equality test below matches.
 			if(i + 100 > DishesController.Instance.score)
 				i = DishesController.Instance.score;
-			else if(i > goalScore)
+			if(i > goalScore)
 				i = goalScore;
 			
 			// Only one star can fire per step because of the else-if chain, so a big jump past two
@@ -290,6 +290,8 @@ public class DishesSummaryScreen : MonoBehaviour {
 			else //failed
 			{
 				isShowingPopup = true;
+				notificationText.text = "Sharing\nfailed";
+				notificationText.Commit();
 			}
 		}
 		else {

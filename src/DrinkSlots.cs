@@ -105,6 +105,11 @@ public class DrinkSlots : MonoBehaviour {
 		EasyTouch.On_DragStart					+= On_DragStart;
 		EasyTouch.On_DragEnd					+= On_DragEnd;
 		EventsManager.onDrinkFinishProcessingE += OnDrinkFinish;
+		// Restarts the loops that OnDisable ended; the first time, Start runs them.
+		if (sprite != null) {
+			this.StartSafeCoroutine(UpdateDrinkQuantity());
+			this.StartSafeCoroutine(CheckDrinkQueue());
+		}
 	}
 	
 	void OnDisable() {

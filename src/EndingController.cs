@@ -19,11 +19,10 @@ public class EndingController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Skipping is allowed once Time.time passes 5 seconds; Time.time counts from application
-	/// start, not from when this scene loaded.
+	/// Skipping is allowed once 5 seconds have passed since this scene loaded.
 	/// </summary>
 	void FixedUpdate () {
-		if(Time.time > 5.0f) {
+		if(Time.timeSinceLevelLoad > 5.0f) {
 			canSkipEnding = true;
 			endingText.SetActive(true);
 		}

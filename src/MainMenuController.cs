@@ -379,12 +379,12 @@ public class MainMenuController : SingletonMonoBehaviour<MainMenuController> {
 		}
 		
 		SetProfileText();
+		// Returning home after choosing a profile also slides the profile page away; it goes
+		// before the reward opens, as the back button does nothing under it.
+		OnBackButtonPress();
 		if(gameData.isOpeningGame){
 			OnDailyReward();
 		}
-		
-		// Returning home after choosing a profile also slides the profile page away.
-		OnBackButtonPress();
 	}
 	
 	void SetProfileText(){
@@ -591,7 +591,7 @@ public class MainMenuController : SingletonMonoBehaviour<MainMenuController> {
 	}
 	
 	void OnBackButtonPress(){
-		if(!popupIsShowing && !popupIsShowing){
+		if(!premiumShopIsShowing && !popupIsShowing){
 			AudioController.Play("button_back");
 			// The panel returns to the origin on x and y and keeps its z. The sub-screens are
 			// destroyed only after the tween, so they stay visible while sliding out.

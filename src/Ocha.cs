@@ -43,10 +43,10 @@ public class Ocha: MonoBehaviour {
 	/// The buy button is hidden as soon as a saved tea quantity above zero is found.
 	/// </summary>
 	void Awake() {
+		SingletonMonoBehaviour<GameData>.Instance.LoadOcha();
 		if (SingletonMonoBehaviour<GameData>.Instance.OchaQuantity > 0) {
 			BuyButton.SetActive(false);
 		}
-		SingletonMonoBehaviour<GameData>.Instance.LoadOcha();
 
 	}
 
@@ -68,6 +68,10 @@ public class Ocha: MonoBehaviour {
 		EasyTouch.On_DragEnd					+= On_DragEnd;
 		EventsManager.onUpdateOchaE				+= UpdateOcha;
 		EventsManager.onDrinkFinishProcessingE	+= OnDrinkFinish;
+		// Restarts the polling that OnDisable ended; the first time, Start runs it.
+		if (sprite != null) {
+			this.StartSafeCoroutine(UpdateDrinkQuantity());
+		}
 	}
 	
 	void OnDisable() {
@@ -153,7 +157,7 @@ public class Ocha: MonoBehaviour {
 
 	/// <summary>
 	/// Polls every 0.1 s instead of updating the label at each change; it stops when the object is
-	/// disabled.
+	/// disabled and starts again when it is enabled.
 	/// </summary>
 	IEnumerator UpdateDrinkQuantity(){
 		updateQuantityIsRunning = true;

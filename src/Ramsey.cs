@@ -191,12 +191,15 @@ public class Ramsey : CustomerController, ITFSMClient
 		public override void PrepareToExecute(ITFSMClient obj)
 		{
 			var customer = (obj as Ramsey);
-			// A new patience coroutine starts on every entry into Waiting, including after Menu
-			// and Done, and the reference is replaced each time.
-			customer.patienceCoroutine = customer.StartSafeCoroutine(customer.PatienceTimer());
-			if (customer.patienceCoroutine.IsPaused)
+			// The patience coroutine that Menu paused resumes; otherwise, as after Done, a new one
+			// starts and the reference is replaced.
+			if (customer.patienceCoroutine != null && customer.patienceCoroutine.IsPaused)
 			{
 				customer.patienceCoroutine.Resume();
+			}
+			else
+			{
+				customer.patienceCoroutine = customer.StartSafeCoroutine(customer.PatienceTimer());
 			}
 		}
 

@@ -71,8 +71,9 @@ public class SpongeController : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider col) {
-		// Any collider sets the flag, but only a "Bowl" exit clears it.
-		isHittingBowl = true;
+		// Only the "Bowl" sets the flag, and only its exit clears it.
+		if(col.gameObject.CompareTag("Bowl"))
+			isHittingBowl = true;
 	}
 	
 	void OnTriggerExit(Collider col) {

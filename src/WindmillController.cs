@@ -13,7 +13,7 @@ public class WindmillController : MonoBehaviour {
 	/// ends at zero.
 	/// </summary>
 	void FixedUpdate () {
-		if(rotateAmount.z < 0f){ 
+		if(rotateAmount.z <= 0f){ 
 			rotateAmount.z = 0f;
 		}else if(rotateAmount.z < 5){
 			rotateAmount.z -=  0.01f;

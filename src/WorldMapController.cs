@@ -100,13 +100,13 @@ public class WorldMapController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Pausing first stops any running intro or drift loop so it cannot fight the closing tween;
+	/// Killing first stops any running intro or drift loop so it cannot fight the closing tween;
 	/// both clouds then meet at X = 0.
 	/// </summary>
 	void CloseCloud(){
 
-		DOTween.Pause(cloud1.transform);
-		DOTween.Pause(cloud2.transform);
+		DOTween.Kill(cloud1.transform);
+		DOTween.Kill(cloud2.transform);
 		
 		cloud1.transform.DOMoveX(0f,2f).SetEase(Ease.OutCubic);
 		cloud2.transform.DOMoveX(0f,2f).SetEase(Ease.OutCubic);
@@ -139,7 +139,7 @@ public class WorldMapController : MonoBehaviour {
 
 
 /// Physical Button Presses ////////////////////////////////////////////////////////////
-	void FixedUpdate(){
+	void Update(){
 
 		if(Input.GetKeyDown(KeyCode.Escape)){
 			if(!dialogIsShowing){

@@ -38,6 +38,9 @@ public class DishesTests
 
 			game.Do("touch BowlSlot");
 			game.Do("move -200 -150");
+			EasyTouch.FingerDown(new Vector2(300, 300), 1);
+			EasyTouch.FingerUp(new Vector2(300, 300), 1);
+			Assert.True(Shown);
 			game.Do("move 0 -80");
 			var water = Game.The<WaterController>();
 			Assert.Equal(190f, water.transform.position.z);
@@ -125,6 +128,14 @@ public class DishesTests
 			game.Do("tap MenuButton");
 			game.Run(0.1f);
 			Assert.Equal("RCWorldMap", Application.loadedLevelName);
+		}
+		using (var game = new Game("RCDishes"))
+		{
+			game.Run(0.1f);
+			DishesController.Instance.score = 950;
+			DishesController.Instance.roundTime = 0.05f;
+			game.Run(3f);
+			Assert.True(Game.The<DishesSummaryScreen>().bright3.activeSelf);
 		}
 	}
 }

@@ -34,6 +34,16 @@ public class DrinkTests
 			Assert.True(bar == null);
 			Assert.False(Slot(1).Lid.activeSelf);
 			Assert.True(TutorialController.Instance.drinkHasCreated);
+
+			var slot = Slot(1);
+			slot.gameObject.SetActive(false);
+			game.Run(0.2f);
+			slot.gameObject.SetActive(true);
+			slot.ingredientQuantity = 0;
+			Tap(game, "DrinkSlot1");
+			game.Run(0.3f);
+			Assert.NotNull(Bar(slot));
+			Assert.Equal("0", slot.quantityTextMesh.text);
 		}
 		using (var game = new Game("RCGame", "LevelData.chapter=2", "LevelData.levelIndex=45"))
 		{

@@ -44,8 +44,10 @@ public class ServicesTests
 			AdsManager.Instance.enabled = true;
 			game.Run(0.1f);
 			AdsManager.Instance.ShowVideoAds();
+			UnityEngine.Advertisements.Advertisement.result = UnityEngine.Advertisements.ShowResult.Skipped;
+			AdsManager.Instance.ShowVideoAds();
 			EventsManager.onPostNotificationE -= listener;
-			Assert.Equal(new[] { (GameData.Notifications.ON_VIDEO_ADS_COMPLETED, false), (GameData.Notifications.ON_VIDEO_ADS_COMPLETED, true) }, answers);
+			Assert.Equal(new[] { (GameData.Notifications.ON_VIDEO_ADS_COMPLETED, false), (GameData.Notifications.ON_VIDEO_ADS_COMPLETED, true), (GameData.Notifications.ON_VIDEO_ADS_COMPLETED, false) }, answers);
 			Assert.Contains("[Ads] video shown in rewardedVideoZone", game.Log);
 		}
 	}
@@ -75,7 +77,7 @@ public class ServicesTests
 			Assert.Equal(new[] {
 				"game over [ch2 part1] {Day 10: 1}", "profit [ch2 part2] {Day 11: 500}",
 				"Celebrity - Ramsey {Day 6-10: 1}", "Character Gender {boy: 1}", "gender M", "Character Gender {robot: 1}",
-				"transaction pack1 4.99 USD", "IAP Purchased {pack1 : 4.99USD: 4}", "Upgrade purchased {Chapter 1 Day 3 = Stove: 1}",
+				"transaction pack1 4.99 USD", "IAP Purchased {pack1 : 4.99USD: 4.99}", "Upgrade purchased {Chapter 1 Day 3 = Stove: 1}",
 				"Diamond tracking (part1) {100: 1}", "Diamond tracking (part2) {more than 1000: 1}",
 				"Casino Input {2000: 1}", "Complete Levels {Chapter 1 Level 4: 1}" }, UnityAnalytics.sent);
 		}

@@ -20,7 +20,7 @@ namespace DG.Tweening
 		internal float duration, delay, elapsed;
 		internal int loops = 1;
 		internal LoopType loopType;
-		internal bool paused, started, killed;
+		internal bool started, killed;
 		internal TweenCallback onComplete, onUpdate;
 		internal Func<Vector3> getter;
 		internal Action<Vector3> setter;
@@ -60,7 +60,7 @@ namespace DG.Tweening
 		{
 			Engine.onUpdate += () =>
 			{
-				foreach (Tween t in tweens.ToList()) if (!t.killed && !t.paused) t.Update(Time.deltaTime);
+				foreach (Tween t in tweens.ToList()) if (!t.killed) t.Update(Time.deltaTime);
 				tweens.RemoveAll(t => t.killed);
 			};
 			Engine.onReset += () => tweens.Clear();
@@ -81,12 +81,6 @@ namespace DG.Tweening
 		{
 			var list = tweens.Where(t => t.target == target && !t.killed).ToList();
 			foreach (Tween t in list) t.killed = true;
-			return list.Count;
-		}
-		public static int Pause(object target)
-		{
-			var list = tweens.Where(t => t.target == target).ToList();
-			foreach (Tween t in list) t.paused = true;
 			return list.Count;
 		}
 	}

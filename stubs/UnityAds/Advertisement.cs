@@ -1,9 +1,9 @@
-// Stand-in for Unity Ads (an ad service): ready once initialized; a shown video always finishes.
+// Stand-in for Unity Ads (an ad service): ready once initialized; a shown video finishes unless a test sets another result.
 using System;
 
 namespace UnityEngine.Advertisements
 {
-	public enum ShowResult { Finished }
+	public enum ShowResult { Failed, Skipped, Finished }
 
 	public class ShowOptions
 	{
@@ -14,7 +14,9 @@ namespace UnityEngine.Advertisements
 	public static class Advertisement
 	{
 		static bool initialized;
-		static Advertisement() { Engine.onReset += () => initialized = false; }
+		/// <summary>Tests: how the next videos end.</summary>
+		public static ShowResult result = ShowResult.Finished;
+		static Advertisement() { Engine.onReset += () => { initialized = false; result = ShowResult.Finished; }; }
 		public static bool isSupported { get { return true; } }
 		public static bool allowPrecache { get; set; }
 		public static void Initialize(string appId, bool testMode) { initialized = true; }
@@ -22,7 +24,7 @@ namespace UnityEngine.Advertisements
 		public static void Show(string zoneId, ShowOptions options)
 		{
 			Debug.Log("[Ads] video shown in " + zoneId);
-			options?.resultCallback?.Invoke(ShowResult.Finished);
+			options?.resultCallback?.Invoke(result);
 		}
 	}
 }

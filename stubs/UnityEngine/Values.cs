@@ -88,6 +88,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time { get; internal set; }
+		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
+		internal static float levelLoadTime;
 		public static float deltaTime { get; internal set; }
 		public static float timeScale = 1f;
 	}
