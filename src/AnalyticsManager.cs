@@ -8,7 +8,6 @@ public class AnalyticsManager : SingletonMonoBehaviour<AnalyticsManager> {
 
 	public string currentScene;
 	private decimal priceInDecimal;
-	private int priceInInt;
 
 	public string diamondParamValue;
 
@@ -601,7 +600,6 @@ public class AnalyticsManager : SingletonMonoBehaviour<AnalyticsManager> {
 		// The decimal copy carries the fractional price into Transaction and the custom event,
 		// so a price of 0.99 is sent as 0.99.
 		priceInDecimal = (decimal)price;
-		priceInInt = (int)price;
 
 		Debug.Log ("[Analytics] OnAnalyticsCheckIAP - " + iapName + " price = " + price + " priceInDecimal = " + priceInDecimal);
 
