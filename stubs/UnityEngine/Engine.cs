@@ -277,7 +277,7 @@ namespace UnityEngine
 			objects.Clear(); destroyQueue.Clear(); coroutines.Clear(); overlaps.Clear();
 			pendingScene = null; pendingAwake = null; guiText.Clear(); guiPress = null; quitRequested = false;
 			onReset?.Invoke();
-			Time.time = 0; Time.levelLoadTime = 0; Time.timeScale = 1; Time.deltaTime = 0; Random.seed = 0;
+			Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0; Random.seed = 0;
 			Application.loadedLevelName = "";
 			Input.EndFrame();
 			PlayerPrefs.Reset();
