@@ -162,7 +162,7 @@ public class DishesSummaryScreen : MonoBehaviour {
 			
 			// Only one star can fire per step because of the else-if chain, so a big jump past two
 			// thresholds shows the higher star now and the lower one on a later step.
-			if((float)i == (float)goalScore && star3HasReached == false) {
+			if(i == goalScore && star3HasReached == false) {
 				starBar.GetComponent<tk2dSprite>().spriteId = starBar.GetComponent<tk2dSprite>().GetSpriteIdByName("bar3");
 				star3.transform.DOScale(new Vector3(1.0f, 1.0f, star3.transform.localScale.z), 0.3f).SetDelay(delay).SetEase(Ease.Linear).OnComplete(()=>{
 					DecreaseStarSize(3);
@@ -186,7 +186,7 @@ public class DishesSummaryScreen : MonoBehaviour {
 			}
 			
 			// Clamped so a score above the goal fills the bar fully instead of stretching it.
-			float factor = (float)i/(float)goalScore;
+			float factor = (float)i/goalScore;
 			factor = Mathf.Clamp01(factor);
 			scoreBar.transform.localScale = new Vector3(factor, 1.0f, 1.0f);
 			

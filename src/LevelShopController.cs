@@ -173,7 +173,7 @@ public class LevelShopController : MonoBehaviour
 			if(_itemDetails.itemPrice < 100)
 			{
 				//diamond purchase
-				if((int)SingletonMonoBehaviour<GameData>.Instance.diamond >= _itemDetails.itemPrice)
+				if(SingletonMonoBehaviour<GameData>.Instance.diamond >= _itemDetails.itemPrice)
 				{
 					AudioController.Play("money");
 					SingletonMonoBehaviour<GameData>.Instance.AddDiamond(-_itemDetails.itemPrice);
@@ -195,7 +195,7 @@ public class LevelShopController : MonoBehaviour
 			else
 			{
 				//money purchase
-				if((int)SingletonMonoBehaviour<GameData>.Instance.money >= _itemDetails.itemPrice)
+				if(SingletonMonoBehaviour<GameData>.Instance.money >= _itemDetails.itemPrice)
 				{
 					AudioController.Play("money");
 					SingletonMonoBehaviour<GameData>.Instance.AddMoney(-_itemDetails.itemPrice);

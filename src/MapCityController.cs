@@ -67,7 +67,7 @@ public class MapCityController : MonoBehaviour {
 			titleText.SetActive(false);
 			house.GetComponent<tk2dSprite>().color = new Color (0f, 0f, 0f, 1f);
 			gameObject.GetComponent<tk2dSprite>().color = new Color (0f, 0f, 0f, 0f);
-			if(requiredStar[levelNum] > (int)GameData.Instance.star){
+			if(requiredStar[levelNum] > GameData.Instance.star){
 				arrow.SetActive(false);
 			}
 		} else {
