@@ -257,13 +257,13 @@ public class DishesSummaryScreen : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Type 0 is a post result, any other type is a video result; each bonus is paid at most once
-	/// while this screen lives.
+	/// EventName.OnShareSuccess is a post result, any other type is a video result; each bonus is
+	/// paid at most once while this screen lives.
 	/// </summary>
 	void OnReceivePostNotification(int type, bool isSuccess) { 
 		notificationObject.SetActive(true);
 		
-		if(type == 0) {
+		if(type == EventName.OnShareSuccess) {
 			if(isSuccess) //success
 			{
 				isShowingPopup = true;

@@ -646,7 +646,7 @@ public class MainMenuController : SingletonMonoBehaviour<MainMenuController> {
 		Vector3 pos = new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y, -5);
 		GameObject popUpPrefab = Resources.Load("UI/PopUpScreen") as GameObject;
 		
-		if(type == 0){
+		if(type == EventName.OnShareSuccess){
 			if(isSuccess){
 				GameObject postTwitterPopup = Instantiate(popUpPrefab, pos, this.gameObject.transform.rotation) as GameObject;
 			} else {
