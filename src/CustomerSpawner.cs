@@ -395,7 +395,7 @@ public class CustomerSpawner : MonoBehaviour
     {
 		var scale = customerScale[LevelData.Instance.chapter];
 		int code = 100;
-		int code2 = 100;
+		int partnerSeat = 100;
 		code = customerList [levelIndex] [customerOrder];
 		// Plain scripted entries (0) are replaced by a random regular customer. So is any
 		// celebrity entry (16 and up) once a celebrity has already come. The int overload of
@@ -557,43 +557,43 @@ public class CustomerSpawner : MonoBehaviour
 			int freeSeat = emptySeatList [0];
 			if (code == 11) {
 				// A code 11 customer takes two adjacent seats. The right-hand neighbour is
-				// preferred over the left. Code2 keeps the value 100 as a "no partner seat"
+				// preferred over the left. partnerSeat keeps the value 100 as a "no partner seat"
 				// marker.
 				for (int i = 0; i < emptySeatList.Count; i++) {
-					if (code2 == 100 && emptySeatList.Contains (freeSeat + 1)) {
-						code2 = freeSeat + 1;
-					} else if (code2 == 100 && emptySeatList.Contains (freeSeat - 1)) {
-						code2 = freeSeat - 1;
+					if (partnerSeat == 100 && emptySeatList.Contains (freeSeat + 1)) {
+						partnerSeat = freeSeat + 1;
+					} else if (partnerSeat == 100 && emptySeatList.Contains (freeSeat - 1)) {
+						partnerSeat = freeSeat - 1;
 					}
 				}
 				// When no neighbour is free, nothing spawns and customerOrder does not advance, so
 				// this entry is retried later.
-				if (code2 < 100) {
+				if (partnerSeat < 100) {
 					// add a second customer
 					AudioController.Play ("customer_in");
                     OnVoiceWelcome();
 					LevelController.Instance.restaurantIsEmpty = false;
 
 					UnityEngine.Debug.Log ("seat number " + freeSeat);
-					UnityEngine.Debug.Log ("second seat" + code2);
+					UnityEngine.Debug.Log ("second seat" + partnerSeat);
 					// The two-seat customer is placed halfway between its two seats.
-					var spawnPosition = new Vector3 ((customerSeats [freeSeat].transform.position.x + customerSeats [code2].transform.position.x) / 2, customerSeats [freeSeat].transform.position.y, 400.0f);
+					var spawnPosition = new Vector3 ((customerSeats [freeSeat].transform.position.x + customerSeats [partnerSeat].transform.position.x) / 2, customerSeats [freeSeat].transform.position.y, 400.0f);
 					GameObject sumo = Instantiate (prefab, spawnPosition, customerSeats [freeSeat].transform.rotation) as GameObject;
 					sumo.transform.localScale = new Vector3 (scale, scale, 1.0f);
 					sumo.GetComponent<CustomerController> ().customerCode = code;
 					sumo.GetComponent<CustomerController> ().customerGender = customerGender;
 					sumo.GetComponent<CustomerController> ().theSeat = customerSeats [freeSeat];
 					// The second seat is recorded here so that both seats can be released later.
-					sumo.GetComponent<CustomerController> ().extraSumoSeat = customerSeats [code2];
+					sumo.GetComponent<CustomerController> ().extraSumoSeat = customerSeats [partnerSeat];
 					sumo.GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, 0);
 					sumo.GetComponent<CustomerController> ().seatNumber = freeSeat + 1;
-					sumo.GetComponent<CustomerController> ().secondSeat = code2 + 1;
+					sumo.GetComponent<CustomerController> ().secondSeat = partnerSeat + 1;
 
 					customerSeats [freeSeat].GetComponent<CustomerSeat> ().customerInSeat = 1;
-					customerSeats [code2].GetComponent<CustomerSeat> ().customerInSeat = 1;
+					customerSeats [partnerSeat].GetComponent<CustomerSeat> ().customerInSeat = 1;
 
 					emptySeatList.Remove (freeSeat);
-					emptySeatList.Remove (code2);
+					emptySeatList.Remove (partnerSeat);
 					customerOrder++;
 				}
 
@@ -601,36 +601,36 @@ public class CustomerSpawner : MonoBehaviour
 				// Code 19 also takes two adjacent seats and uses the same neighbour search as code
 				// 11.
 				for (int i = 0; i < emptySeatList.Count; i++) {
-					if (code2 == 100 && emptySeatList.Contains (freeSeat + 1)) {
-						code2 = freeSeat + 1;
-					} else if (code2 == 100 && emptySeatList.Contains (freeSeat - 1)) {
-						code2 = freeSeat - 1;
+					if (partnerSeat == 100 && emptySeatList.Contains (freeSeat + 1)) {
+						partnerSeat = freeSeat + 1;
+					} else if (partnerSeat == 100 && emptySeatList.Contains (freeSeat - 1)) {
+						partnerSeat = freeSeat - 1;
 					}
 				}
-				if (code2 < 100) {
+				if (partnerSeat < 100) {
 					// add a second customer
 					AudioController.Play ("customer_in");
                     OnVoiceWelcome();
 					LevelController.Instance.restaurantIsEmpty = false;
 
 					UnityEngine.Debug.Log ("seat number " + freeSeat);
-					UnityEngine.Debug.Log ("second seat" + code2);
-					var spawnPosition = new Vector3 ((customerSeats [freeSeat].transform.position.x + customerSeats [code2].transform.position.x) / 2, customerSeats [freeSeat].transform.position.y, 400.0f);
+					UnityEngine.Debug.Log ("second seat" + partnerSeat);
+					var spawnPosition = new Vector3 ((customerSeats [freeSeat].transform.position.x + customerSeats [partnerSeat].transform.position.x) / 2, customerSeats [freeSeat].transform.position.y, 400.0f);
 					GameObject YakuzaBoss = Instantiate (prefab, spawnPosition, customerSeats [freeSeat].transform.rotation) as GameObject;
 					YakuzaBoss.transform.localScale = new Vector3 (scale, scale, 1.0f);
 					YakuzaBoss.GetComponent<CustomerController> ().customerCode = code;
 					YakuzaBoss.GetComponent<CustomerController> ().customerGender = customerGender;
 					YakuzaBoss.GetComponent<CustomerController> ().theSeat = customerSeats [freeSeat];
-					YakuzaBoss.GetComponent<CustomerController> ().extraSumoSeat = customerSeats [code2];
+					YakuzaBoss.GetComponent<CustomerController> ().extraSumoSeat = customerSeats [partnerSeat];
 					YakuzaBoss.GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, 0);
 					YakuzaBoss.GetComponent<CustomerController> ().seatNumber = freeSeat + 1;
-					YakuzaBoss.GetComponent<CustomerController> ().secondSeat = code2 + 1;
+					YakuzaBoss.GetComponent<CustomerController> ().secondSeat = partnerSeat + 1;
 
 					customerSeats [freeSeat].GetComponent<CustomerSeat> ().customerInSeat = 1;
-					customerSeats [code2].GetComponent<CustomerSeat> ().customerInSeat = 1;
+					customerSeats [partnerSeat].GetComponent<CustomerSeat> ().customerInSeat = 1;
 
 					emptySeatList.Remove (freeSeat);
-					emptySeatList.Remove (code2);
+					emptySeatList.Remove (partnerSeat);
 					customerOrder++;
 				}
 
@@ -641,9 +641,9 @@ public class CustomerSpawner : MonoBehaviour
 				// stops at i = 6, which covers the largest layout of 6 seats.
 				int towardLeft = 100;
 				for (int i = 0; i < 7; i++) {
-					if (emptySeatList.Contains (i) && emptySeatList.Contains (i + 1) && emptySeatList.Contains (i - 1) && code2 == 100 && towardLeft == 100) {
+					if (emptySeatList.Contains (i) && emptySeatList.Contains (i + 1) && emptySeatList.Contains (i - 1) && partnerSeat == 100 && towardLeft == 100) {
 						freeSeat = i;
-						code2 = freeSeat + 1;
+						partnerSeat = freeSeat + 1;
 						towardLeft = freeSeat - 1;
 						break;
 					}
@@ -655,7 +655,7 @@ public class CustomerSpawner : MonoBehaviour
 				}
 				// When no run of three is found, nothing is spawned and customerOrder stays put,
 				// so the same entry is tried again on the next spawn.
-				if ((code2 < 100) && (towardLeft < 100)) {
+				if ((partnerSeat < 100) && (towardLeft < 100)) {
 					// add the idol and her bodyguards
 					AudioController.Play ("customer_in");
                     OnVoiceWelcome();
@@ -681,14 +681,14 @@ public class CustomerSpawner : MonoBehaviour
 					// the idol.
 					prefab = Resources.Load("Customers/Bodyguard") as GameObject;
 
-					mainSpawnLocation = new Vector3 (customerSeats [code2].transform.position.x, customerSeats [code2].transform.position.y, 400.0f);
-					GameObject bodyguard1 = Instantiate (prefab, mainSpawnLocation, customerSeats [code2].transform.rotation) as GameObject;
+					mainSpawnLocation = new Vector3 (customerSeats [partnerSeat].transform.position.x, customerSeats [partnerSeat].transform.position.y, 400.0f);
+					GameObject bodyguard1 = Instantiate (prefab, mainSpawnLocation, customerSeats [partnerSeat].transform.rotation) as GameObject;
 					bodyguard1.transform.localScale = new Vector3 (scale, scale, 1.0f);
 					bodyguard1.GetComponent<CustomerController> ().customerCode = code;
 					bodyguard1.GetComponent<CustomerController> ().customerGender = customerGender;
-					bodyguard1.GetComponent<CustomerController> ().theSeat = customerSeats [code2];
+					bodyguard1.GetComponent<CustomerController> ().theSeat = customerSeats [partnerSeat];
 					bodyguard1.GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, 0);
-					bodyguard1.GetComponent<CustomerController> ().seatNumber = code2 + 1;
+					bodyguard1.GetComponent<CustomerController> ().seatNumber = partnerSeat + 1;
 
 					mainSpawnLocation = new Vector3 (customerSeats [towardLeft].transform.position.x, customerSeats [towardLeft].transform.position.y, 400.0f);
 					GameObject bodyguard2 = Instantiate (prefab, mainSpawnLocation, customerSeats [towardLeft].transform.rotation) as GameObject;
@@ -699,10 +699,10 @@ public class CustomerSpawner : MonoBehaviour
 					bodyguard2.GetComponent<tk2dSprite> ().color = new Color (1, 1, 1, 0);
 					bodyguard2.GetComponent<CustomerController> ().seatNumber = towardLeft + 1;
 
-					customerSeats [code2].GetComponent<CustomerSeat> ().customerInSeat = 1;
+					customerSeats [partnerSeat].GetComponent<CustomerSeat> ().customerInSeat = 1;
 					customerSeats [towardLeft].GetComponent<CustomerSeat> ().customerInSeat = 1;
 
-					emptySeatList.Remove (code2);
+					emptySeatList.Remove (partnerSeat);
 					emptySeatList.Remove (towardLeft);
 
 					// The idol and its bodyguards are linked both ways, so each side can find the
@@ -720,10 +720,10 @@ public class CustomerSpawner : MonoBehaviour
                     int towardLeft = 100;
                     for (int i = 0; i < 7; i++)
                     {
-                        if (emptySeatList.Contains(i) && emptySeatList.Contains(i + 1) && emptySeatList.Contains(i - 1) && code2 == 100 && towardLeft == 100)
+                        if (emptySeatList.Contains(i) && emptySeatList.Contains(i + 1) && emptySeatList.Contains(i - 1) && partnerSeat == 100 && towardLeft == 100)
                         {
                             freeSeat = i;
-                            code2 = freeSeat + 1;
+                            partnerSeat = freeSeat + 1;
                             towardLeft = freeSeat - 1;
                             break;
                         }
@@ -732,7 +732,7 @@ public class CustomerSpawner : MonoBehaviour
                             spawnCoroutine.Pause();
                         }
                     }
-                    if ((code2 < 100) && (towardLeft < 100))
+                    if ((partnerSeat < 100) && (towardLeft < 100))
                     {
                         // add the celebrity and her cameramen
                         AudioController.Play("customer_in");
@@ -759,14 +759,14 @@ public class CustomerSpawner : MonoBehaviour
                         // load their prefab by a fixed name.
                         prefab = Resources.Load("Customers/" + customerNames[23]) as GameObject;
 
-                        mainSpawnLocation = new Vector3(customerSeats[code2].transform.position.x, customerSeats[code2].transform.position.y, 400.0f);
-                        GameObject bodyguard1 = Instantiate(prefab, mainSpawnLocation, customerSeats[code2].transform.rotation) as GameObject;
+                        mainSpawnLocation = new Vector3(customerSeats[partnerSeat].transform.position.x, customerSeats[partnerSeat].transform.position.y, 400.0f);
+                        GameObject bodyguard1 = Instantiate(prefab, mainSpawnLocation, customerSeats[partnerSeat].transform.rotation) as GameObject;
                         bodyguard1.transform.localScale = new Vector3(scale, scale, 1.0f);
                         bodyguard1.GetComponent<CustomerController>().customerCode = code;
                         bodyguard1.GetComponent<CustomerController>().customerGender = customerGender;
-                        bodyguard1.GetComponent<CustomerController>().theSeat = customerSeats[code2];
+                        bodyguard1.GetComponent<CustomerController>().theSeat = customerSeats[partnerSeat];
                         bodyguard1.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
-                        bodyguard1.GetComponent<CustomerController>().seatNumber = code2 + 1;
+                        bodyguard1.GetComponent<CustomerController>().seatNumber = partnerSeat + 1;
 
                         mainSpawnLocation = new Vector3(customerSeats[towardLeft].transform.position.x, customerSeats[towardLeft].transform.position.y, 400.0f);
                         GameObject bodyguard2 = Instantiate(prefab, mainSpawnLocation, customerSeats[towardLeft].transform.rotation) as GameObject;
@@ -777,10 +777,10 @@ public class CustomerSpawner : MonoBehaviour
                         bodyguard2.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
                         bodyguard2.GetComponent<CustomerController>().seatNumber = towardLeft + 1;
 
-                        customerSeats[code2].GetComponent<CustomerSeat>().customerInSeat = 1;
+                        customerSeats[partnerSeat].GetComponent<CustomerSeat>().customerInSeat = 1;
                         customerSeats[towardLeft].GetComponent<CustomerSeat>().customerInSeat = 1;
 
-                        emptySeatList.Remove(code2);
+                        emptySeatList.Remove(partnerSeat);
                         emptySeatList.Remove(towardLeft);
 
                         spawnMainCustomer.GetComponent<Kardashian>().cameraman1 = bodyguard1;
