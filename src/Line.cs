@@ -34,32 +34,31 @@ public class Line : MonoBehaviour
 			tlist.Add (items [i]);
 			items [i].idx = y++;
 			items [i].MoveTo (t++);
-			int itemAmount = totalSymbols;
 
-			// oS is 1..7, so oS - 1 picks one of the seven WinCombination rows; idx picks the
-			// column.
-			int oS = SingletonMonoBehaviour<SlotMachineInspector>.Instance.PlayStep % 7;
+			// combination is 1..7, so combination - 1 picks one of the seven WinCombination rows;
+			// idx picks the column.
+			int combination = SingletonMonoBehaviour<SlotMachineInspector>.Instance.PlayStep % 7;
 
-			if (oS == 0)
+			if (combination == 0)
 			{
-				oS = 7;
+				combination = 7;
 			}
 			// Every fifth combined step, with money at most 3000, the matching tile takes
 			// WinIndex.
 			if ((SingletonMonoBehaviour<SlotMachineInspector>.Instance.PlayStep + SingletonMonoBehaviour<SlotMachineInspector>.Instance.WinStep) % 5 == 0 && SingletonMonoBehaviour<GameData>.Instance.money <= 3000)
 			{
-				if (items [i].name == "Tile00" + PayData.WinCombination [oS - 1, idx])
+				if (items [i].name == "Tile00" + PayData.WinCombination [combination - 1, idx])
 				{
 					items [i].SetTileType (SingletonMonoBehaviour<SlotMachineInspector>.Instance.WinIndex);
 				}
 				else
 				{
-					items [i].SetTileType (Random.Range (0, itemAmount) % itemAmount);
+					items [i].SetTileType (Random.Range (0, totalSymbols) % totalSymbols);
 				}
 			}
 			else
 			{
-				if (items [i].name == "Tile00" + PayData.WinCombination [oS - 1, idx])
+				if (items [i].name == "Tile00" + PayData.WinCombination [combination - 1, idx])
 				{
 					// chanceResult[idx] must lie in 0..13 to index iconWeight.
 					items [i].SetTileType (PayData.iconWeight [SlotMachine.chanceResult [idx]]);
@@ -67,7 +66,7 @@ public class Line : MonoBehaviour
 				}
 				else
 				{
-					items [i].SetTileType (Random.Range (0, itemAmount) % itemAmount);
+					items [i].SetTileType (Random.Range (0, totalSymbols) % totalSymbols);
 				}
 			}
 		}						

@@ -48,15 +48,15 @@ public class SlotMachine : MonoBehaviour
 	/// </summary>
 	IEnumerator Spin(int betSlot)
 	{
-		int oS = SingletonMonoBehaviour<SlotMachineInspector>.Instance.PlayStep % 7;
-		if (oS == 0)
-			oS = 7;
+		int combination = SingletonMonoBehaviour<SlotMachineInspector>.Instance.PlayStep % 7;
+		if (combination == 0)
+			combination = 7;
 		int[] steps = new int[lines.Length];
 		int longest = 0;
 		for (int n = 0; n < lines.Length; n++)
 		{
 			Line line = lines[n];
-			string chosen = "Tile00" + PayData.WinCombination[oS - 1, line.idx];
+			string chosen = "Tile00" + PayData.WinCombination[combination - 1, line.idx];
 			int slot = System.Array.Find(line.items, tile => tile.name == chosen).idx;
 			steps[n] = slot + 1 + (line.items.Length - 1 - PayData.line[0, n]) + line.items.Length * n;
 			longest = System.Math.Max(longest, steps[n]);
